@@ -1,0 +1,16 @@
+namespace IEC61850.SCL.ALNELIO
+{
+	/// <summary>
+	/// Logical node type that declares no data objects of its own.
+	/// </summary>
+	public class IHMI : CommonLogicalNode
+	{
+		public IHMI(string lnType, string iedType)
+			: base(lnType, iedType)
+		{
+			this.id = lnType;
+			this.lnClass = tLNClassEnum.IHMI.ToString();
+			this.iedType = iedType;
+		}
+	}
+}

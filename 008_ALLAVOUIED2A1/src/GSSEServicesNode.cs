@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+using IEC61850.SCL.ED2A1;
+
+namespace ALLAVO.UI.ED2A1{
+	public class GSSEServicesNode:GenericNode{
+		/// <summary>
+		/// With a null argument the node gets neither a name nor a tag.
+		/// </summary>
+		public GSSEServicesNode(tServiceWithMax rc){
+			
+			if(rc == null)
+				return;
+			Name = "GSSE";
+			Tag = (tServiceWithMax)rc;
+		}
+		
+		
+		
+	}
+}
