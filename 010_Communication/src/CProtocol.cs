@@ -203,7 +203,7 @@ namespace Communication
         }
 
         /// <summary>
-        /// Queried from the native protocol on every read, and there is no setter.
+        /// Queried from the native protocol on every read.
         /// </summary>
         public unsafe bool ExtendedCommandMode
         {
@@ -216,6 +216,12 @@ namespace Communication
                 GC.KeepAlive(this);
                 result = isExtended;
                 return result;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                Module1.CProtocol_SetExtendedCommandMode(this.m_pProtocol, value);
+                GC.KeepAlive(this);
             }
         }
 

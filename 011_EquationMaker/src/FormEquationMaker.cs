@@ -375,7 +375,7 @@ namespace EquationMaker
 
             // The data folder under local application data depends on which install folder the
             // program starts from.
-            appName = Application.StartupPath.EndsWith(@"\IPScom S-7600 Lab") ? "IPSCOM_LAB" : "IPSCOM";
+            appName = Application.StartupPath.EndsWith(Path.DirectorySeparatorChar + "IPScom S-7600 Lab") ? "IPSCOM_LAB" : "IPSCOM";
 
             m_strRootDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\" + appName + @"\" + m_IPSLogicFolder;
             m_is7679 = m_IPSLogicFolder.Contains("7679");

@@ -46,9 +46,9 @@ namespace Common
     private bool OpenOscillographFiles(string fileName1, string fileName2)
     {
       // Paths are compared upper-cased because Windows file names are case-insensitive.
-      string cfg1 = Path.ChangeExtension(fileName1, "dat").ToUpper();
-      string cfg2 = Path.ChangeExtension(fileName2, "dat").ToUpper();
-      if (cfg1 == cfg2)
+      string cfg1 = Path.ChangeExtension(fileName1, "dat");
+      string cfg2 = Path.ChangeExtension(fileName2, "dat");
+      if (cfg1.ToUpper() == cfg2.ToUpper())
       {
         CUtility.ShowErrorMessage("The two files are the same.");
         return false;

@@ -11,9 +11,10 @@ using Utility;
 using DeviceDataSet;
 using S7679_Module;
 using Setpoint;
-using CommunicationSerialPort;
 using Microsoft.Win32;
 using AuthorizationUtility;
+using CArchive = DeviceDataSet.CArchive;
+using CCollectionBase = Setpoint.CCollectionBase;
 
 namespace Main
 {

@@ -20,7 +20,6 @@ namespace Main
 	using CSetpointsSet = Setpoint.CSetpointsSet;
 	using CCollection = Setpoint.CCollection<string>;
 	using Microsoft.VisualBasic;
-	using ConfigurationTool;
 
 	public class FormSerialPort : FormConnectionbase
 	{

@@ -1,4 +1,3 @@
-using CommunicationControl;
 using DeviceDataSet;
 using S7679_Module;
 using S7679_Module.Resources;

@@ -35,7 +35,7 @@ namespace BasicControls
         /// <summary>
         /// OnControlChanged Event
         /// </summary>
-        public event BasicControls.Utility.Event_ControlChanged ControlChanged;
+        public event Utility.Event_ControlChanged ControlChanged;
 
 		///<summary>constructs an editbox</summary>
         public EdBox():base()

@@ -10,7 +10,6 @@ using Utility;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Linq;
-using Utility.Constants;
 
 namespace DeviceDataSet
 {

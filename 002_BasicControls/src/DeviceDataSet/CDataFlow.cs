@@ -34,6 +34,15 @@ namespace DeviceDataSet
 		public abstract bool LoadData(CSetpoints setpoints);
 		public abstract bool LoadData(CSetpoint setpoint, int length);
 		public abstract bool LoadData(CSetpoint setpoint);
+
+		/// <summary>Loads one setpoint; at DEBUG level a failure goes to the debug output only.</summary>
+		public virtual bool LoadData(CSetpoint setpoint, Utility.CMessages.MsgLVL level)
+		{
+			bool loaded = LoadData(setpoint);
+			if (!loaded && level == Utility.CMessages.MsgLVL.DEBUG)
+				Utility.CMessages.ShowDebugErrorMessage("Failed to load " + setpoint.ID);
+			return loaded;
+		}
 		public abstract bool SaveData(CSetpoints setpoints, bool forceSave=false);
 		public abstract bool SaveData(CSetpoint setpoint);
 

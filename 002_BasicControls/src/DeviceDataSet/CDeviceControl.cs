@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Setpoint;
-using CommunicationDll;
-using Security;
 
 namespace DeviceDataSet
 {

@@ -2,7 +2,6 @@ namespace DeviceDataSet
 {
     using System.Windows.Forms;
     using System.Xml.Schema;
-    using Device;
     using Setpoint;
 
     // DisconnectedDataFlow

@@ -1,6 +1,5 @@
 using Setpoint;
 using Communication;
-using Crypto;
 using System.Windows.Forms;
 using Utility;
 

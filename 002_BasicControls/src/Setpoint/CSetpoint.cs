@@ -4,13 +4,6 @@ using Utility;
 
 namespace Setpoint
 {
-    public delegate void Setpoint_Event(CSetpoint sender, int oldValue);
-    public delegate void Setpoint_RangeChangedEvent(CSetpoint sender);
-
-    public interface ISpEventSubscriber : IContainer
-    {
-        void addComponent(IComponent component);
-    }
 
     /// <summary>
     /// One device parameter. Value is the edited value and DeviceValue is the last value read from

@@ -4,10 +4,6 @@ using Utility;
 
 namespace Setpoint
 {
-    public delegate void Setpoints_Event(CSetpoints sender);
-
-    //setpoint range determination function
-    public delegate bool Setpoints_RefRangeDelegate(CSetpoint SpDep, CSetpoint SpRef);
 
     /// <summary>
     /// Setpoints keyed by ID. A 32-bit pair appears as two entries, the base ID and its ".H" high

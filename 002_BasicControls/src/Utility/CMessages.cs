@@ -13,6 +13,9 @@ namespace Utility
    /// </summary>
    public class CMessages
     {
+        /// <summary>The level at which a failure is reported.</summary>
+        public enum MsgLVL { DEBUG, ERROR }
+
         public static void ShowErrorMessage(string text, string caption = "")
         {
             // The caption always starts with "Error ", even when caption is empty.

@@ -358,7 +358,7 @@ namespace Utility
                 m_XAxis.Length = m_PlotRectangle.Size.Width;
                 m_XAxis.LogicMax = m_XLogicMax;
                 m_XAxis.LogicMin = m_XLogicMin;
-                m_XAxis.DrawGrid(g, m_AxisPen, Font, m_PlotRectangle.Size.Height, ShowAxisLabel);
+                m_XAxis.DrawGrid(g, m_AxisPen, Font, m_PlotRectangle.Size.Height, ShowAxisLabel, null);
 
                 m_YAxis.Location = new System.Drawing.Point(m_LeftTopMargin.X, Size.Height - m_RightBottomMargin.Y);
                 m_YAxis.Length = m_PlotRectangle.Size.Height;

@@ -41,7 +41,7 @@ namespace Utility
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.button_Read = new System.Windows.Forms.Button();
-            this.m_List = new BasicControls.ExListView();
+            this.m_List = new Common.ExListView();
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
@@ -290,7 +290,7 @@ namespace Utility
 
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Button button_Read;
-        private BasicControls.ExListView m_List;
+        private Common.ExListView m_List;
         private System.Windows.Forms.ColumnHeader columnHeader5;
         private System.Windows.Forms.ColumnHeader columnHeader6;
         private System.Windows.Forms.ColumnHeader columnHeader7;
