@@ -38,8 +38,7 @@ namespace Tests
                    Gate(4, "Delay", "Delay", "MillisecondsRD=\"100\" MillisecondsFD=\"5\"") + Gate(5, "UserOutput", output);
         }
 
-        private const string AndDelayWires = "<Wire><From ID=\"1\" /><To ID=\"3\" Port=\"0\" /></Wire><Wire><From ID=\"2\" /><To ID=\"3\" Port=\"1\" /></Wire>" +
-                                             "<Wire><From ID=\"3\" /><To ID=\"4\" Port=\"0\" /></Wire><Wire><From ID=\"4\" /><To ID=\"5\" Port=\"0\" /></Wire>";
+        private static readonly string AndDelayWires = Wire(1, 3, 0) + Wire(2, 3, 1) + Wire(3, 4, 0) + Wire(4, 5, 0);
 
         private static string Map(params string[] profiles)
         {

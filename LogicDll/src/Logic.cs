@@ -16,7 +16,7 @@ namespace LogicDll
     /// </summary>
     public static class Logic
     {
-        public const string AbcProgram = "berkeley-abc";
+        private const string AbcProgram = "berkeley-abc";
 
         private class Lut
         {
