@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace DeviceDataSet
@@ -31,7 +30,8 @@ namespace DeviceDataSet
 		{
 			m_functions = new CFunctions();
 			foreach (CFunction function in m_allFunctions)
-				m_functions.Add(function.Name, function);
+				if (function.VersionCheck(iVersion, strSubfolder) && function.PurchaseCheck(purchasedfunctions))
+					m_functions.Add(function.Name, function);
 		}
 
 		public CFunctions getCompleteFunctionsList()
@@ -39,9 +39,14 @@ namespace DeviceDataSet
 			return m_allFunctions;
 		}
 
+		/// <summary>
+		/// Whether inputs 1 and 2 are general inputs: their bits (input n is bit n, as the I/O map
+		/// reads "Input.General") are both set.
+		/// </summary>
 		public bool inputs1_2AreGeneral(Setpoint.CSetpoints inputs)
 		{
-			throw new NotImplementedException();
+			const int inputs1And2 = (1 << 1) | (1 << 2);
+			return (inputs["Input.General"].Value32 & inputs1And2) == inputs1And2;
 		}
 
 		public override Setpoint.CSetpointsSet CreateSetpointsSetFromString(string text, Setpoint.CSetpointsSet set)
