@@ -57,7 +57,8 @@ namespace ALLAVO.UI.ED2
 
         private void update_name()
         {
-            Name = ((tBaseElement)inputset).Text.source;
+            if (((tBaseElement)inputset).Text != null)
+                Name = ((tBaseElement)inputset).Text.source;
         }
 
 

@@ -49,7 +49,7 @@ namespace ALLAVO.UI.ED2A1
                 }
             }
             // After any change to the inputs object, the name is replaced with the source of its
-            // Text.
+            // Text, when it has one.
             inputset.PropertyChanged += (object sender, PropertyChangedEventArgs e) =>
             {
                 update_name();
@@ -64,7 +64,8 @@ namespace ALLAVO.UI.ED2A1
 
         private void update_name()
         {
-            Name = inputset.Text.source;
+            if (inputset.Text != null)
+                Name = inputset.Text.source;
         }
         /// <summary>
         /// This finds the enclosing logical device, IED and access point of the selected node,

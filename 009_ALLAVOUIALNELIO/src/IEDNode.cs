@@ -164,7 +164,7 @@ namespace ALLAVO.UI.ALNELIO
                 }
                 //checking each and every LDevice and LN0 and LN for lnode types and storing in Listofstring arry of lnodetype
                 //And this is key Everything below works based on the Listofstring
-                for (int k = 1; this.treeViewSCL.scl.Configuration.IED!=null && k < this.treeViewSCL.scl.Configuration.IED.Length; k++)
+                for (int k = 0; this.treeViewSCL.scl.Configuration.IED!=null && k < this.treeViewSCL.scl.Configuration.IED.Length; k++)
                 {
                     for (int j = 0; this.treeViewSCL.scl.Configuration.IED[k] != null && this.treeViewSCL.scl.Configuration.IED[k].AccessPoint != null && j < this.treeViewSCL.scl.Configuration.IED[k].AccessPoint.Length; j++)
                     {

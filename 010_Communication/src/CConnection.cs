@@ -10,6 +10,7 @@ namespace Communication
 
         public CConnection()
         {
+            this.AllocateNative();
         }
 
         /// <summary>

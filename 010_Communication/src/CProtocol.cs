@@ -123,6 +123,7 @@ namespace Communication
             this.m_bChecErrorEnabled = true;
             this.m_bEnableException = false;
             this.m_bLastCommResult = true;
+            this.AllocateNative();
         }
 
         private void DisposeManaged()

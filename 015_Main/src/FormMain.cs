@@ -960,7 +960,7 @@ namespace Main
 
         /// <summary>
         /// Copies the .spf into the device folder as import_file.spf, overwriting any earlier
-        /// import, and opens a context for it. File.Copy throws when that folder does not exist.
+        /// import, and opens a context for it. The device folder is created when missing.
         /// </summary>
         public void ImportFile(string importFN)
         {
@@ -978,6 +978,7 @@ namespace Main
                 firmwareFolder = "\\M-7679";
             }
             string folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + CDataSet.DataSet.SystemSettings.ID + firmwareFolder;
+            Directory.CreateDirectory(folder);
             File.Copy(importFN, folder + "\\import_file.spf",true);
             string firmware = CArchive.GetIndividualSetpoint(importFN, "FIRMVER");
             string Software = CArchive.GetIndividualSetpoint(importFN, "SOFTWARE");

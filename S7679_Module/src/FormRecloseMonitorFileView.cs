@@ -1,12 +1,17 @@
 using System;
 using System.Windows.Forms;
-using DeviceDataSet;
-using Utility;
 
 namespace S7679_Module
 {
-	public class FormRecloseMonitorFileView : Form
+	/// <summary>Reclose Monitor File View (hidden menu item): the trip sequence view, opened empty.</summary>
+	public class FormRecloseMonitorFileView : Form79MonitorFileMode
 	{
-		public static void ShowForm(Form owner) { throw new NotImplementedException(); }
+		FormRecloseMonitorFileView() : base("", "Reclose Monitor File View") { }
+
+		public static void ShowForm(Form owner)
+		{
+			using (FormRecloseMonitorFileView view = new FormRecloseMonitorFileView())
+				view.ShowDialog(owner);
+		}
 	}
 }
