@@ -38,38 +38,6 @@ namespace Tests
 			return cfg;
 		}
 
-		// Runs job while a timer answers its modal dialogs: a file dialog gets the next path and OK,
-		// a message box is closed and its text kept, any other form goes to other.
-		static List<string> Answer(Action job, string[] paths, Action<Form> other = null)
-		{
-			List<string> messages = new List<string>();
-			int next = 0;
-			using (Timer timer = new Timer { Interval = 100 })
-			{
-				timer.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-					{
-						if (f.GetType().Name == "MessageBoxForm")
-						{
-							messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-							f.Close();
-						}
-						else if (f is FormRenameDigitalChannel) other(f);
-						else if (next == paths.Length) f.Close();
-						else if (f.ActiveControl is ComboBox)
-						{
-							f.ActiveControl.Text = paths[next++];
-							((Button)f.AcceptButton).PerformClick();
-						}
-					}
-				};
-				timer.Start();
-				job();
-			}
-			return messages;
-		}
-
 		[Fact]
 		public void ComTrade_ReadsBinaryRecording()
 		{
@@ -131,7 +99,7 @@ namespace Tests
 			string second = Write("second", "14/12/2026,10:00:00.100", 200);
 			string output = Path.Combine(m_Dir, "joined.cfg");
 			bool ok = false;
-			Assert.Equal(new[] { "The files are stitched succesfully" }, Answer(() => ok = new CStichFile(true).Stich(second), new[] { first, output }));
+			Assert.Equal(new[] { "The files are stitched succesfully" }, Dialogs.Answer(() => ok = new CStichFile(true).Stich(second), new[] { first, output }));
 			Assert.True(ok);
 
 			// second starts 96 records into first, so it adds its last 200 - (200 - 95) records.
@@ -148,7 +116,7 @@ namespace Tests
 		public void Stitch_RefusesRecordingsThatDoNotFit()
 		{
 			string first = Write("first", "14/12/2026,10:00:00.000", 200);
-			Func<string, string[]> stitch = other => Answer(() => Assert.False(new CStichFile(true).Stich(first)), new[] { other }).ToArray();
+			Func<string, string[]> stitch = other => Dialogs.Answer(() => Assert.False(new CStichFile(true).Stich(first)), new[] { other }).ToArray();
 			Assert.Equal(new[] { "The two files are the same." }, stitch(first));
 			Assert.Equal(new[] { "Two COMTRADE files are not matched." }, stitch(Write("other", "14/12/2026,10:00:00.100", 200, "VA")));
 			Assert.Equal(new[] { "Two COMTRADE files start at the same time." }, stitch(Write("same", "14/12/2026,10:00:00.000", 200)));
@@ -162,7 +130,7 @@ namespace Tests
 			map.Add("TRIP", "TRIP");
 			map.Add("CLOSE", "CLOSE");
 			bool ok = false;
-			Answer(() => ok = CUtility.RenameDigitalChannel("DEV1", map), new string[0], f =>
+			Dialogs.Answer(() => ok = CUtility.RenameDigitalChannel("DEV1", map), new string[0], f =>
 			{
 				f.Controls.OfType<DataGridView>().Single().Rows[0].Cells[1].Value = "Breaker trip";
 				((Button)f.AcceptButton).PerformClick();

@@ -47,38 +47,6 @@ namespace Tests
 			return ms.ToArray();
 		}
 
-		// Runs job while a timer answers its modal dialogs: a file dialog gets the next path, a
-		// message box is closed and its text kept, any other form goes to other.
-		static List<string> Answer(Action job, string[] paths, Action<Form> other = null)
-		{
-			List<string> messages = new List<string>();
-			int next = 0;
-			using (Timer timer = new Timer { Interval = 100 })
-			{
-				timer.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-					{
-						if (f.GetType().Name == "MessageBoxForm")
-						{
-							messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-							f.Close();
-						}
-						else if (f.ActiveControl is ComboBox && next < paths.Length)
-						{
-							f.ActiveControl.Text = paths[next++];
-							((Button)f.AcceptButton).PerformClick();
-						}
-						else if (other != null && !(f.ActiveControl is ComboBox)) other(f);
-						else f.Close();
-					}
-				};
-				timer.Start();
-				job();
-			}
-			return messages;
-		}
-
 		static string ConvertFiles(string dataExt, string outExt)
 		{
 			object main = FormatterServices.GetUninitializedObject(typeof(Main.FormMain));
@@ -94,7 +62,7 @@ namespace Tests
 			Write("soe_01.dat", Records(new object[] { 86400, 250, 1 }, new object[] { 86401, 5, 7 }));
 			File.Copy(P("soe_01.dat"), P("soe_01.tse"));
 			string soe = null;
-			List<string> messages = Answer(() => soe = ConvertFiles("dat", "SOE"), new[] { xml });
+			List<string> messages = Dialogs.Answer(() => soe = ConvertFiles("dat", "SOE"), new[] { xml });
 			Assert.Equal(new[] { "The SOE file has been converted successfully!" }, messages);
 			Assert.Equal(P("soe_01_converted.SOE"), soe);
 			using (FormSOEView view = new FormSOEView(soe, false))
@@ -104,7 +72,7 @@ namespace Tests
 				Assert.Equal("M-7679  D-0347V03.15.02  SN ", view.Info.Text);
 			}
 			string tse = null;
-			Answer(() => tse = ConvertFiles("tse", "TSE"), new[] { xml });
+			Dialogs.Answer(() => tse = ConvertFiles("tse", "TSE"), new[] { xml });
 			using (Form79MonitorFileMode view = new Form79MonitorFileMode(tse))
 				Assert.Equal("755", Row(view.List, 1)[3]);
 		}
@@ -114,7 +82,7 @@ namespace Tests
 		{
 			string xml = Write("flt_01.xml", Encoding.UTF8.GetBytes(Config));
 			string result = null;
-			List<string> messages = Answer(() => result = ConvertFiles("flt", "flt"), new[] { xml });
+			List<string> messages = Dialogs.Answer(() => result = ConvertFiles("flt", "flt"), new[] { xml });
 			Assert.Equal("", result);
 			Assert.Equal(new[] { "Unable to find matching flt file for " + xml }, messages);
 		}
@@ -139,7 +107,7 @@ namespace Tests
 		{
 			string bad = Write("bad.flt", Encoding.UTF8.GetBytes(Config + "xyz"));
 			bool opened = false;
-			List<string> messages = Answer(() => FormSOEView.ShowForm(null, true), new[] { bad }, f =>
+			List<string> messages = Dialogs.Answer(() => FormSOEView.ShowForm(null, true), new[] { bad }, f =>
 			{
 				if (opened) { f.Close(); return; }
 				opened = true;
@@ -194,7 +162,7 @@ namespace Tests
 			w.Write(60u); w.Write((short)-125); w.Write(7);
 			w.Write(120u); w.Write((short)50); w.Write(100000);
 			string sdc = Write("met.sdc", ms.ToArray()), csv = P("met.csv");
-			List<string> messages = Answer(() => new SDCFileConvert().ConvertSDCFile(), new[] { sdc, csv });
+			List<string> messages = Dialogs.Answer(() => new SDCFileConvert().ConvertSDCFile(), new[] { sdc, csv });
 			Assert.Equal(new[] { "The metering file has been converted successfully!" }, messages);
 			Assert.Equal(new[] { "Time,Ia (A),Count", "1970-01-01 00:01:00,-12.5,7", "1970-01-01 00:02:00,5,100000" }, File.ReadAllLines(csv));
 			Assert.Contains("holds no SDC definition", SDCFileConvert.Convert(Write("x.sdc", new byte[12]), csv));
@@ -211,7 +179,7 @@ namespace Tests
 				Assert.True(view.LoadFile(pq));
 				Assert.Equal(new[] { "Within", "Outside", "Within" }, Enumerable.Range(0, 3).Select(i => Row(view.List, i)[5]));
 				Assert.Equal("C", Row(view.List, 1)[2]);
-				List<string> messages = Answer(() => view.LoadFile(Write("bad.pq", new byte[15])), new string[0]);
+				List<string> messages = Dialogs.Answer(() => view.LoadFile(Write("bad.pq", new byte[15])), new string[0]);
 				Assert.Equal(new[] { P("bad.pq") + " is not a valid PQ file." }, messages);
 			}
 			Assert.Equal(new[] { 200f, 120f, 110f, 0f, 70f, 90f }, new[] { FormCBEMAEvents.Limit(FormCBEMAEvents.Upper, 0.001f), FormCBEMAEvents.Limit(FormCBEMAEvents.Upper, 0.1f),

@@ -1,6 +1,7 @@
 namespace Communication
 {
 	using System;
+	using System.Linq;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -165,7 +166,7 @@ namespace Communication
 		{
 			byte[] request = Words(register, value);
 			byte[] r = Exchange(6, request);
-			return r != null && (Same(r, request) || Fail(ERR_WRITERESPONSE));
+			return r != null && (r.SequenceEqual(request) || Fail(ERR_WRITERESPONSE));
 		}
 
 		public bool WriteData(int register, int[] data) { return WriteData(register, data, data.Length); }
@@ -229,12 +230,5 @@ namespace Communication
 		/// <summary>For the file transfer classes.</summary>
 		internal byte[] FileRequest(byte function, byte[] data) { return Exchange(function, data); }
 		internal bool FileFail(int error) { return Fail(error); }
-
-		private static bool Same(byte[] a, byte[] b)
-		{
-			if (a.Length != b.Length) return false;
-			for (int i = 0; i < a.Length; i++) if (a[i] != b[i]) return false;
-			return true;
-		}
 	}
 }

@@ -1,42 +1,30 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace Utility
 {
 	/// <summary>
-	/// A notice that closes itself after DelayLimit seconds, optionally with a progress bar that
-	/// fills over that time.
+	/// The FormInformation notice, which closes itself after DelayLimit seconds, under the names the
+	/// toolbar editor uses, optionally with a progress bar.
 	/// </summary>
-	public class FormUtilityDelay : Form
+	public class FormUtilityDelay : FormInformation
 	{
-		public Label label1;
-		private readonly ProgressBar m_progressBar;
-		private readonly Timer m_timer;
-		private int m_elapsed;
-
-		public int DelayLimit = 3;
+		private readonly ProgressBar m_progressBar = new ProgressBar { Dock = DockStyle.Bottom, Height = 16, Style = ProgressBarStyle.Marquee, Visible = false };
+		private bool m_showProgBar;
 
 		public FormUtilityDelay()
 		{
-			label1 = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
-			m_progressBar = new ProgressBar { Dock = DockStyle.Bottom, Height = 16 };
-			Controls.Add(label1);
 			Controls.Add(m_progressBar);
-			ClientSize = new Size(360, 90);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			m_timer = new Timer { Interval = 1000 };
-			m_timer.Tick += OnTick;
+		}
+
+		public Label label1
+		{
+			get { return Information; }
 		}
 
 		public bool ShowProgBar
 		{
-			get { return m_progressBar.Visible; }
-			set { m_progressBar.Visible = value; }
+			get { return m_showProgBar; }
+			set { m_progressBar.Visible = m_showProgBar = value; }
 		}
 
 		public string FormText
@@ -47,34 +35,14 @@ namespace Utility
 
 		public string LabelText
 		{
-			get { return label1.Text; }
-			set { label1.Text = value; }
+			get { return Message; }
+			set { Message = value; }
 		}
 
-		protected override void OnShown(EventArgs e)
+		public int DelayLimit
 		{
-			base.OnShown(e);
-			m_elapsed = 0;
-			m_progressBar.Maximum = Math.Max(DelayLimit, 1);
-			m_timer.Start();
-		}
-
-		private void OnTick(object sender, EventArgs e)
-		{
-			m_elapsed++;
-			m_progressBar.Value = Math.Min(m_elapsed, m_progressBar.Maximum);
-			if (m_elapsed >= DelayLimit)
-			{
-				m_timer.Stop();
-				Close();
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-				m_timer.Dispose();
-			base.Dispose(disposing);
+			get { return Timeout; }
+			set { Timeout = value; }
 		}
 	}
 
