@@ -102,10 +102,15 @@ namespace Tests
 			Device device = StandIn();
 			string port = device.StartTcp(0).ToString();
 			FormMain form = null;
+			ContextStaticVaris.CommDllDebugMode = true;
+			ContextStaticVaris.Firmware_Version = "339010500";
 			// (A security banner set by another test may come first.)
 			Assert.Equal("You are now connected through Ethernet", Answer(() => form = new FormMain(new[] { "TCP_S7600", "127.0.0.1", port, "1" }), "Operator-1").Last());
 			Assert.StartsWith("IPScom S-7679 - 127.0.0.1", form.Text);
 			Assert.True(CDataSet.DataSet.DataFlow.IsConnected && CDataSet.DataSet.DataFlow.ConnectionName == "Ethernet");
+			// -commdebug logs in the device's working folder, known once the firmware is read.
+			ContextStaticVaris.CommDllDebugMode = false;
+			Assert.True(System.IO.File.Exists(ContextStaticVaris.WorkingDirectory + "\\CommLog.txt"));
 			// A value edited in the device screen is written to the device when its box is left.
 			BasicControls.EditBox ratio = (BasicControls.EditBox)form.Controls.Find("CT RATIO", true).Single();
 			ratio.Text = "600";
@@ -141,6 +146,11 @@ namespace Tests
 			ContextStaticVaris.Firmware_Version = firmware;
 			Assert.False(FormPassword.FactoryModeEnabled || ContextStaticVaris.factoryEnabled);
 			Assert.Null(access.getPermissionsList());
+
+			// A refusal does not stay: the next login of the same session is taken.
+			Assert.Empty(Answer(() => access.Login(flow), "Operator-1"));
+			Assert.False(access.OperationCancelled);
+			Assert.True(flow.SaveData(channel, 1));
 			device.Stop();
 			flow.Close();
 		}

@@ -55,6 +55,8 @@ namespace Communication
 			CCommFileLog_Close(log);
 			try
 			{
+				// The log's folder (the device's working folder) may not exist yet on a first connection.
+				Directory.CreateDirectory(Path.GetDirectoryName(new string(fileName)));
 				var writer = new StreamWriter(new string(fileName), true) { AutoFlush = true };
 				log->Writer = GCHandle.ToIntPtr(GCHandle.Alloc(writer));
 			}

@@ -119,8 +119,6 @@ namespace Main
 				comm.EthernetReconnect = m_EthernetReconnect;
 				comm.OnInitialize(CDataSet.DataSet);
 				CDataSet.DataSet.DataFlow = comm;
-				if (ContextStaticVaris.CommDllDebugMode)
-					protocol.OpenLogFile(ContextStaticVaris.WorkingDirectory + "\\CommLog.txt");
 
 				CDataSet.DataSet.SetpointsSet = m_Device.CreateSetpointsSetFromString(S7679_Module.Resources.Resources.S7600_SYSTEM, new CSetpointsSet());
 				int FirmwareRegister = int.Parse(CDataSet.DataSet.SetpointsSet.Settings["SYSTEM"]["FIRMVER.REG"]) - 1;
@@ -134,6 +132,8 @@ namespace Main
 					return;
 				}
 				ContextStaticVaris.Firmware_Version = ((uint)(data[0] + (data[1] << 16))).ToString();
+				if (ContextStaticVaris.CommDllDebugMode)
+					protocol.OpenLogFile(ContextStaticVaris.WorkingDirectory + "\\CommLog.txt");
 
 				if (ContextStaticVaris.Firmware_Version.Substring(0, 3) == "349")
 				{

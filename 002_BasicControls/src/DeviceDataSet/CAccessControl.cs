@@ -319,6 +319,7 @@ namespace DeviceDataSet
       public virtual void Login(CDataFlow dataFlow, bool IsForFactory = false)
         {
             ACCESS_PERMISSIONS_LIST = null;
+            m_bOperationCancelled = false;
             sps = CDataSet.DataSet.SetpointsSet["USERACCESS"];
             m_currDataFlow = (CCommDataFlow)dataFlow;
 
@@ -362,6 +363,7 @@ namespace DeviceDataSet
         public virtual void LoginWithoutAuthentification(CDataFlow dataFlow)
         {
             ACCESS_PERMISSIONS_LIST = null;
+            m_bOperationCancelled = false;
             sps = CDataSet.DataSet.SetpointsSet["USERACCESS"];
             m_currDataFlow = (CCommDataFlow)dataFlow;
             
