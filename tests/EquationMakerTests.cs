@@ -138,12 +138,12 @@ namespace Tests
         /// <summary>
         /// BINFILE compiles the existing ipslogic.eqn through LogicDll. The binary holds one LUT
         /// whose inputs are status bit numbers and whose truth table gives IN1 AND NOT IN2, then
-        /// the counter from elements.xml.
+        /// the counter from elements.xml. The header line and NOTUSED lines of statusbits.txt are skipped.
         /// </summary>
         [Fact]
         public void BinFile_CompilesEquationsToLutBinary()
         {
-            string wd = Run(StatusBits, new[] { "ipslogic.eqn", "INORDER = IN1 IN2;\r\nOUTORDER = IPS1;\r\nIPS1 = IN1 * !IN2;\r\n",
+            string wd = Run("NAME BIT DESCRIPTION\r\nNOTUSED 5\r\n" + StatusBits, new[] { "ipslogic.eqn", "INORDER = IN1 IN2;\r\nOUTORDER = IPS1;\r\nIPS1 = IN1 * !IN2;\r\n",
                                                 "elements.xml", "<Elements><EL type=\"COUNTER\" id=\"3\" preset=\"5\" compare=\"7\" comp_logic=\"1\"></EL></Elements>" }, "BINFILE", "x");
             Assert.Contains("_LOGIC_TRUE", Read(wd, "statusbits.txt"));
             using (var reader = new BinaryReader(File.OpenRead(Path.Combine(wd, "ipsrom.bin"))))

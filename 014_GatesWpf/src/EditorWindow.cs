@@ -68,7 +68,7 @@ namespace GatesWpf
             AddButton(buttons, "Copy To...", CopyToClicked);
             AddButton(buttons, "Status bits...", FilterClicked);
             if (isLed)
-                AddButton(buttons, "Make Amber", () => Finish("MakeAmber"));
+                AddButton(buttons, "Make Amber", MakeAmber);
             AddButton(buttons, "Cancel", Close);
 
             var dock = new DockPanel();
@@ -110,6 +110,18 @@ namespace GatesWpf
             foreach (XmlNode node in nodes.Cast<XmlNode>().ToList())
                 node.ParentNode.RemoveChild(node);
             Finish("Save = remove");
+        }
+
+        /// <summary>
+        /// Names the edited circuit's output Amber&lt;n&gt; (n: the LED of Color_&lt;colour&gt;_LED&lt;n&gt;.gcg),
+        /// which the equation maker turns into both of LED n's outputs, IPSn and IPS(n+23).
+        /// </summary>
+        private void MakeAmber()
+        {
+            string name = Path.GetFileNameWithoutExtension(m_fileName);
+            foreach (XmlElement output in m_doc.SelectNodes(EditedGates + "[@Type='UserOutput']"))
+                output.SetAttribute("Name", "Amber" + name.Substring(name.LastIndexOf("LED") + 3));
+            Finish("MakeAmber");
         }
 
         private void CopyToClicked()

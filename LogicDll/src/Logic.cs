@@ -87,12 +87,13 @@ namespace LogicDll
                 log.AppendLine("Error: " + Path.GetFileName(blifFile) + " was not written.");
                 return 1;
             }
-            // Lines are a name and a bit number; # starts a comment line.
+            // Lines are a name and a bit number; # starts a comment line, and names holding NAME
+            // (a header) or NOTUSED are skipped, as IPSLogicCmn's CStatusBits reads them.
             var bits = new Dictionary<string, ushort>();
             foreach (string line in File.ReadAllLines(statusBitsFile))
             {
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (words.Length >= 2 && !words[0].StartsWith("#"))
+                if (words.Length >= 2 && !words[0].StartsWith("#") && !words[0].Contains("NAME") && !words[0].Contains("NOTUSED"))
                     bits[words[0]] = ushort.Parse(words[1]);
             }
 

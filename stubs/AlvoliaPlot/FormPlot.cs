@@ -100,6 +100,8 @@ namespace AlvoliaPlot
       int recordSize = 8 + (file.AnalogChannelCount + (file.DigitalChannelCount + 15) / 16) * 2;
       m_Records = Math.Min(file.RecordCount, data.Length / recordSize);
       m_Analog = new float[file.AnalogChannelCount][];
+      // Set before the charts are added: a shown window paints them at once, and the mark reads it.
+      m_File = file;
       m_Charts.Controls.Clear();
       for (int k = file.AnalogChannelCount - 1; k >= 0; k--)
       {
@@ -122,7 +124,6 @@ namespace AlvoliaPlot
         if (m_DigitalNames[id] == null) m_DigitalNames.Add(id, id);
         m_Digital.Items.Add(m_DigitalNames[id]);
       }
-      m_File = file;
       Text = "AlvoliaPlot - " + fileName;
       return true;
     }
