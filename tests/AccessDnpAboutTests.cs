@@ -29,6 +29,8 @@ namespace Tests
 
 		public void Dispose()
 		{
+			// Saved roles would ask every later test's file for a role login.
+			File.Delete(FormManageUsers.RolesFile);
 			m_Main.Dispose();
 			Directory.Delete(m_Dir, true);
 		}
@@ -178,6 +180,52 @@ namespace Tests
 			Assert.Equal("Old-pass1", role.Password);
 		}
 
+		/// <summary>File ▸ Open asks for a role once Manage Access Permissions has saved an enabled one.</summary>
+		[Fact]
+		public void RoleLogin_RefusesAWrongPasswordAndCancel_AndOpensTheFileForTheRightOne()
+		{
+			string sup = DeviceScreenTests.NewSup("login.sup");
+			ContextStaticVaris.RBSMS = new CRBSMS();
+			using (FormManageUsers users = new FormManageUsers(false, false, false, false, false, false))
+			{
+				ContextStaticVaris.RBSMS["User"].Password = "Abcdefg1_";
+				Assert.True(users.Save());
+			}
+			Func<string, Func<Form, bool>> login = password => f =>
+			{
+				Get<ComboBox>(f, "edit_UserName").SelectedItem = "User";
+				Get<TextBox>(f, "edit_Password").Text = password;
+				Click(f, Get<Button>(f, "buttonLogOn"));
+				return true;
+			};
+			Assert.Equal(new[] { "Password entered do not match with selected Role." + Environment.NewLine + "File cannot be opened." },
+				Run("openToolStripMenuItem", Answer(sup), login("wrong")));
+			Run("openToolStripMenuItem", Answer(sup), f => { Click(f, Get<Button>(f, "btnCancel")); return true; });
+			Assert.Equal("menuStrip1", m_Main.MainMenuStrip.Name);
+			Assert.Equal(0, ContextStaticVaris.IsFileNewOrOpen);
+
+			Run("openToolStripMenuItem", Answer(sup), login("Abcdefg1_"));
+			Assert.Equal("IPScom S-7679 (" + sup + ")", m_Main.Text);
+			Assert.Equal("User", ContextStaticVaris.LoggedUser.UserName);
+		}
+
+		[Fact]
+		public void SdCardKey_IsARandomKeyOfLettersAndDigits_AndGenerateMakesAnother()
+		{
+			string first = null, second = null;
+			Run("sDCardPasswordToolStripMenuItem", f =>
+			{
+				TextBox key = Get<TextBox>(f, "m_Key");
+				first = key.Text;
+				((Button)Find(f, "Generate")).PerformClick();
+				second = key.Text;
+				return key.ReadOnly;
+			});
+			Assert.Matches("^[A-Za-z0-9]{16}$", first);
+			Assert.Matches("^[A-Za-z0-9]{16}$", second);
+			Assert.NotEqual(first, second);
+		}
+
 		[Fact]
 		public void DnpEditor_SavesChangedValue_AndReadsItBack()
 		{
@@ -195,13 +243,19 @@ namespace Tests
 				Assert.True(((FormPancakeDNP)f).Save(file));
 				return true;
 			});
-			string read = null;
-			Run("m7679ToolStripMenuItem", f =>
+			string read = null, text = Path.Combine(m_Dir, "notes.txt");
+			File.WriteAllText(text, "not a setpoint file");
+			Assert.Equal(new[] { "Setpoint File is corrupt!" }, Run("m7679ToolStripMenuItem", f =>
 			{
-				((FormPancakeDNP)f).Open(file);
-				read = (string)Get<DataGridView>(f, "m_Grid").Rows[0].Cells[1].Value;
+				// A wrong file is reported, and the editor still opens a setpoint file.
+				f.BeginInvoke((Action)(() =>
+				{
+					((FormPancakeDNP)f).Open(text);
+					((FormPancakeDNP)f).Open(file);
+					read = (string)Get<DataGridView>(f, "m_Grid").Rows[0].Cells[1].Value;
+				}));
 				return true;
-			});
+			}));
 			Assert.NotNull(id);
 			Assert.Equal(changed, read);
 		}

@@ -988,11 +988,13 @@ namespace Main
             {
                 FormContext7651 frm = new FormContext7651(this, firmware, "",""); // Load 7651A
                 CDeviceContext.DeviceContext.SwitchContextFromMain(frm);
+                if (frm.ContextAuthenticate(null, mruMenu) < 0) return;
             }
             else
             {
                 FormContext1 frm = new FormContext1(this, firmware, "", Software); // Load 7679
                 CDeviceContext.DeviceContext.SwitchContextFromMain(frm);
+                if (frm.ContextAuthenticate(null, mruMenu) < 0) return;
             }
             // Set after the context switch.
             CDeviceContext.DeviceContext.MainForm.Text = "File Import" ;

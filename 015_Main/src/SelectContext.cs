@@ -54,10 +54,9 @@ namespace Main
             if (readxml("M-7651A", version))
             {
                 CDeviceContext.DeviceContext.SwitchContextFromMain(Maincontext);
-                // Here the authentication result is stored but does not affect the return value.
                 contextAuthentication = ((FormContext7651)Maincontext).ContextAuthenticate(device, mruMenu);
 
-                retVal = true;
+                retVal = contextAuthentication >= 0;
             }
             return retVal;
         }

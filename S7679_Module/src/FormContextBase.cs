@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using BasicControls;
 using DeviceDataSet;
@@ -134,13 +135,13 @@ namespace S7679_Module
 				flow.SaveData(sp);
 		}
 
-		/// <summary>Local files need no login; a device is initialised through its login (the factory login in a
-		/// licensed factory session), then its setpoints are read.</summary>
+		/// <summary>A local file is opened after the role login (see RoleLogin); a device is initialised through its
+		/// login (the factory login in a licensed factory session), then its setpoints are read.</summary>
 		public int ContextAuthenticate(CDevice device, Utility.RecentFiles mru)
 		{
 			CDataFlow flow = CDataSet.DataSet.DataFlow;
 			if (flow == null || flow.IsLocalMode)
-				return 0;
+				return RoleLogin();
 			if (device != null)
 				CDataSet.DataSet.Device = device;
 			Dictionary<CAccessControl.ACCESS_LEVEL_TYPE, uint> access = new Dictionary<CAccessControl.ACCESS_LEVEL_TYPE, uint>();
@@ -158,6 +159,26 @@ namespace S7679_Module
 			UpdateMenus();
 			labelStatus.Text += "  " + flow.ConnectionName;
 			return 0;
+		}
+
+		/// <summary>
+		/// When the roles saved by Manage Access Permissions hold an enabled role (user management is off in factory
+		/// mode), they are loaded into RBSMS and FormLogin logs one in. A wrong password or Cancel leaves the file
+		/// closed: its working files are removed and the main window is back.
+		/// </summary>
+		private int RoleLogin()
+		{
+			if (Utility.FormPassword.FactoryModeEnabled || !File.Exists(FormManageUsers.RolesFile))
+				return 0;
+			ContextStaticVaris.RBSMS = FormManageUsers.ReadRoles(FormManageUsers.RolesFile);
+			if (!ContextStaticVaris.RBSMS.Any(role => role.IsRoleEnabled))
+				return 0;
+			using (Utility.FormLogin login = new Utility.FormLogin())
+				if (login.ShowDialog() == DialogResult.OK)
+					return 0;
+			new CArchiveSuperFile().ClearWorkingFiles(m_type);
+			CDeviceContext.DeviceContext.SwitchContextToMain(false);
+			return -1;
 		}
 
 		/// <summary>Starts or stops reading the device status register through the data flow's communication task.</summary>

@@ -157,7 +157,8 @@ namespace S7679_Module
 			CDevice device = new CDevice(model == "M-7651A" ? 151 : 150, model);
 			FormContextBase context = model == "M-7651A" ? (FormContextBase)new FormContext7651(owner, firmware, path, "") : new FormContext1(owner, firmware, path, ContextStaticVaris.Software_Version);
 			CDeviceContext.DeviceContext.SwitchContextFromMain(context);
-			context.ContextAuthenticate(device, mru);
+			if (context.ContextAuthenticate(device, mru) < 0)
+				return;
 			CDeviceContext.DeviceContext.MainForm.Text = "IPScom " + (model == "M-7651A" ? "S-7651A " : "S-7679 ") + "(" + path + ")";
 			CDeviceContext.DeviceContext.m_deviceType = model == "M-7651A" ? "339" : "347";
 			ContextStaticVaris.IsFileNewOrOpen = 2;

@@ -100,10 +100,17 @@ namespace S7679_Module
 			return CArchive.writeOutAllPoints(fileName, CDataSet.DataSet.SetpointsSet, CDataSet.DataSet.SetpointsSet.Settings, ContextStaticVaris.enableSEF);
 		}
 
-		/// <summary>Reads a setpoint file into the set and shows its DNP values.</summary>
+		/// <summary>Reads a setpoint file into the set and shows its DNP values; a file that is not one is reported.</summary>
 		public void Open(string fileName)
 		{
-			CArchive.OpenSPFile(fileName, CDataSet.DataSet.SetpointsSet);
+			try
+			{
+				CArchive.OpenSPFile(fileName, CDataSet.DataSet.SetpointsSet);
+			}
+			catch
+			{
+				CMessages.ShowErrorMessage("Setpoint File is corrupt!", "DNP Configuration Editor");
+			}
 			ShowValues();
 		}
 
