@@ -110,12 +110,22 @@ namespace Tests
 			Assert.True(CDataSet.DataSet.DataFlow.IsConnected && CDataSet.DataSet.DataFlow.ConnectionName == "Ethernet");
 			// -commdebug logs in the device's working folder, known once the firmware is read.
 			ContextStaticVaris.CommDllDebugMode = false;
-			Assert.True(System.IO.File.Exists(ContextStaticVaris.WorkingDirectory + "\\CommLog.txt"));
+			string log = ContextStaticVaris.WorkingDirectory + "\\CommLog.txt";
+			Assert.True(System.IO.File.Exists(log));
 			// A value edited in the device screen is written to the device when its box is left.
 			BasicControls.EditBox ratio = (BasicControls.EditBox)form.Controls.Find("CT RATIO", true).Single();
 			ratio.Text = "600";
 			typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ratio, new object[] { EventArgs.Empty });
 			Assert.Equal(600, device.Registers[CDataSet.DataSet.SetpointsSet["SYSTEM"]["CT RATIO"].Register]);
+			// A second connection of the same run appends its frames to the same log.
+			long length = new System.IO.FileInfo(log).Length;
+			CEthernet second = new CEthernet();
+			second.Open("127.0.0.1", int.Parse(port));
+			CCommDataFlow flow = Flow(second);
+			Assert.True(flow.Protocol.OpenLogFile(log));
+			Assert.Equal(600, flow.LoadData(CDataSet.DataSet.SetpointsSet["SYSTEM"]["CT RATIO"].Register));
+			flow.Close();
+			Assert.True(new System.IO.FileInfo(log).Length > length);
 			device.Stop();
 			CDataSet.DataSet.DataFlow.Close();
 			form.Dispose();

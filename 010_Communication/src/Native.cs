@@ -57,7 +57,8 @@ namespace Communication
 			{
 				// The log's folder (the device's working folder) may not exist yet on a first connection.
 				Directory.CreateDirectory(Path.GetDirectoryName(new string(fileName)));
-				var writer = new StreamWriter(new string(fileName), true) { AutoFlush = true };
+				// Shared, so that each connection of the run (each one's own protocol) appends to the same log.
+				var writer = new StreamWriter(new FileStream(new string(fileName), FileMode.Append, FileAccess.Write, FileShare.ReadWrite)) { AutoFlush = true };
 				log->Writer = GCHandle.ToIntPtr(GCHandle.Alloc(writer));
 			}
 			catch (Exception)
