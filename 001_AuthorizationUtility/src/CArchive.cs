@@ -380,7 +380,8 @@ namespace AuthorizationUtility
 					default:
 						if(OnParseObjectsFromNode != null)
 						{
-							return OnParseObjectsFromNode(node);
+							if(!OnParseObjectsFromNode(node)) return false;
+							break;
 						}
 						return false;
 				}
@@ -466,7 +467,7 @@ namespace AuthorizationUtility
 		{
 			if (passWord.Length > 8) passWord = passWord.Substring(0, 8);
 
-			fs = read ? new FileStream(fileName, FileMode.Open, FileAccess.Read) : new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
+			fs = read ? new FileStream(fileName, FileMode.Open, FileAccess.Read) : new FileStream(fileName, FileMode.Create, FileAccess.Write);
 			var desc = new DESCryptoServiceProvider();
 			desc.Key = Encoding.ASCII.GetBytes(passWord); 
 			desc.IV = Encoding.ASCII.GetBytes(passWord); 
@@ -479,7 +480,7 @@ namespace AuthorizationUtility
 			if (passWord.Length > 8) passWord = passWord.Substring(0, 8);
 
 			var bytes =  Encoding.ASCII.GetBytes(passWord); 
-			using (var fs = File.Open(fileName, FileMode.OpenOrCreate))
+			using (var fs = File.Open(fileName, FileMode.Create))
 			{
 				using (var cs = new CryptoStream(fs, new DESCryptoServiceProvider().CreateEncryptor(bytes, bytes), CryptoStreamMode.Write))
 				{

@@ -2725,10 +2725,9 @@ namespace DeviceDataSet
 						objects.Add(key , bytes);
 						break;
 					default:
-						if(ParseObjectsFromNode!=null)
-						return ParseObjectsFromNode(node);
-		                else
+						if(ParseObjectsFromNode==null || !ParseObjectsFromNode(node))
 						return false;
+						break;
 				}
 			}
 			return true;
