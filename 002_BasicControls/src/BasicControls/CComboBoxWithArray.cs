@@ -79,9 +79,9 @@ namespace BasicControls
 				value -= m_ValueBase;
 				if ( (m_Values == null)  ||  (m_Values.Length < 1) )
 				{
-					// Without a table the index is the value itself, clamped to Items.Count, which
-					// is one past the last entry.
-					return (value < Items.Count)? value : Items.Count;
+					// Without a table the index is the value itself, clamped to the range of
+					// existing entries.
+					return Math.Min(Math.Max(value, 0), Items.Count - 1);
 				}
 					
 				// A value missing from the table, or lying beyond the item count, leaves the
