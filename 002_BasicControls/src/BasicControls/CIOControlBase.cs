@@ -380,9 +380,9 @@ namespace BasicControls
                     bmp.Dispose();
             iBrush.Dispose();
             oBrush.Dispose();
-            // The background exists only after ChangeSize has run; disposing the control before
-            // that throws here.
-            m_Background.Dispose();
+            // The background exists only after ChangeSize has run, so it is disposed only when
+            // present.
+            if (m_Background != null) m_Background.Dispose();
         }
 
         /// <summary>
@@ -541,7 +541,7 @@ namespace BasicControls
                         virtualMask = IOAssign.InputsMask;
 
                     }
-                    if (IOAssign.InputSetpoint.ID.Contains("79"))
+                    else if (IOAssign.InputSetpoint.ID.Contains("79"))
                     {
                         int ind2 = coordinates - m_OutputCount; int lockoutIndex = ind2;
 
