@@ -251,6 +251,8 @@ namespace BasicControls
                 {
                     // An index out of range is reported and leaves the list without the fast/slow
                     // entries; the custom curves are still listed.
+                    _addGroundFastSlowCurve = false;
+                    _addPhaseFastSlowCurve = false;
                     Utility.CMessages.ShowDebugErrorMessage("Error in with 79 FastSlow curves"); 
                 }
             }
