@@ -8,6 +8,7 @@ namespace BasicControls
     {
         private int dvtoffset;
         private bool isVT;
+        private bool isLLLG;
         public event Update_OffsetValue update_OffsetValue;
         public void Bind(CSetpoint setpoint1)
         {
@@ -38,6 +39,7 @@ namespace BasicControls
         {
             this.Setpoint = setpoint1;
             this.isVT = IsVT;
+            this.isLLLG = LLLG;
             
             if (this.Setpoint != null)
             {
@@ -94,9 +96,9 @@ namespace BasicControls
             {
                 if (this.isVT && comboBox1.SelectedIndex > 0)
                 {
-                    // For a VT, index 1 with both offsets 0 stores 3; index 0 always stores just
-                    // offset.
-                    this.Setpoint.Value = comboBox1.SelectedIndex + 2 + offset + dvtoffset;
+                    // For a VT, index 1 with both offsets 0 stores 3 (2 with LLLG); index 0 always
+                    // stores just offset.
+                    this.Setpoint.Value = comboBox1.SelectedIndex + (this.isLLLG ? 1 : 2) + offset + dvtoffset;
                 }
                 else
                 {
