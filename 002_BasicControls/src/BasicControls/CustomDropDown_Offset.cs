@@ -49,7 +49,7 @@ namespace BasicControls
 
         public override bool Add(object itemtoAdd)
         {
-            if (comboBox1.Items.Count > 1)
+            if ((1 + comboBox1.Items.Count) > (16 - Offset))
             {
                 return false;
             }
