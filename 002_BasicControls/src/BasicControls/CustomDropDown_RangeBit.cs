@@ -19,6 +19,7 @@ namespace BasicControls
             Setpoint = setpoint1;
             offset = Offset;
             range = Range;
+            adjust = Adjust;
             try
             {
                 comboBox1.SelectedIndex = NonOffsetValue;
