@@ -66,10 +66,10 @@ namespace BasicControls
             {
                 if (Setpoint != null)
                 {
-                        // IndexAdjust is subtracted before the shift, so it counts in units of the
-                        // unshifted field; when offset is not 0 this is not the same as the
+                        // IndexAdjust is subtracted after the shift, so it counts in units of the
+                        // shifted field; this matches the
                         // +IndexAdjust on write.
-                        return ((Setpoint.Value32 & Mask)-indexAdjust) >> Offset;
+                        return ((Setpoint.Value32 & Mask) >> Offset) - indexAdjust;
                    
                 }
                 else
