@@ -34,7 +34,7 @@ public partial class CustomRadioBaseGrp : RadiobaseGroup
 				Radios[1].Checked = false;
 				Radios[0].Checked = true;
 			}
-		} else if (Bit != 0 && Bit != 1 && group == "Output") {
+		} else if (Bit != 0 && Bit != 1 && group == "Output" && Setpoints != null) {
 			Radios[0].Checked = Setpoints[Bit].Value == 0;
 			Radios[1].Checked = Setpoints[Bit].Value == 1;
 			Radios[2].Checked = Setpoints[Bit].Value == 2;
@@ -99,6 +99,7 @@ public partial class CustomRadioBaseGrp : RadiobaseGroup
 		}
 		if (group == "Output") {
 			if (Bit != 0 && Bit != 1) {
+				if (Setpoints == null) return;
 				// If 2 radios checks.. it should set one 'one'
 				if (Setpoints[Bit].Value == 0 && Radios[0].Checked) {
 					Setpoints[Bit].Value = 0;
