@@ -280,7 +280,7 @@ namespace Common
             }
             set
             {
-                if (m_CurrentItem != null)
+                if (m_CurrentItem != null && m_SubitemIndex < m_CurrentItem.SubItems.Count)
                     m_CurrentItem.SubItems[m_SubitemIndex].Text = value;
             }
         }

@@ -13,8 +13,9 @@ namespace BasicControls
 	{
         public event BasicControls.SubItemChanged OnSubItemChanged;
         /// <summary>
-        /// A handler returning false stops the dropped items from being inserted. Removal from the
-        /// source list is decided separately by the delete flag.
+        /// A handler returning false stops the dropped items from being inserted; a refused move
+        /// within this list then removes nothing. Removal from another source list is decided
+        /// separately by the delete flag.
         /// </summary>
         public event BasicControls.BeforeDropItem OnBeforeDropItem;
         [Description("Called when new item is added to the list"), Category("Misc")]
@@ -190,6 +191,7 @@ namespace BasicControls
 				// the source. Each BeginUpdate is paired with an EndUpdate below.
 				BeginUpdate();
 				lst.BeginUpdate();
+				bool accepted = false;
 
 				ListViewItem dragToItem = GetItemAt(cp.X, cp.Y);
 				if (dragToItem == null)
@@ -200,6 +202,7 @@ namespace BasicControls
                     {// Add new item
                         if(OnBeforeDropItem==null || OnBeforeDropItem(lst, this)==true)
                         {
+                            accepted = true;
                             foreach (ListViewItem item in lst.SelectedItems)
                             {
                                 // Clones are added because a ListViewItem cannot belong to two
@@ -214,7 +217,7 @@ namespace BasicControls
                     }
                     // Removal comes after insertion. In the same list the originals are removed
                     // once the clones are in, which turns the copy into a move.
-                    if (m_EnableDeleteExternalItem || lst == this)
+                    if (lst == this ? accepted : m_EnableDeleteExternalItem)
                     {// Remove dragged item from its existing position
                         foreach (object item in lst.SelectedItems)
                             ((ListViewItem)item).Remove();
@@ -234,6 +237,7 @@ namespace BasicControls
                     {// Add new item
                         if (OnBeforeDropItem == null || OnBeforeDropItem(lst, this) == true)
                         {//Insert selected item from highter index
+                            accepted = true;
                             // Inserting each item at the same index, from the last selected to the
                             // first, keeps selection order. Example: A and B dropped at 3 end up
                             // with A at 3 and B at 4.
@@ -248,7 +252,7 @@ namespace BasicControls
                         }
                     }
 					
-                    if (m_EnableDeleteExternalItem || lst == this)
+                    if (lst == this ? accepted : m_EnableDeleteExternalItem)
                     {// Remove dragged item from its existing position
                         foreach (object item in lst.SelectedItems)
                             ((ListViewItem)item).Remove();
@@ -293,13 +297,13 @@ namespace BasicControls
 					// visible, so the list scrolls during a drag.
 					int index = item.Index;
 					// Scroll if necessary
-					if(cp.Y < 4)
+					if(cp.Y < 4 && index > 0)
 					{
 						EnsureVisible(index - 1);
 					}
 					else
 					{
-						if(cp.Y > Size.Height-4)
+						if(cp.Y > Size.Height-4 && index + 1 < Items.Count)
 						{
 							EnsureVisible(index + 1);
 						}
@@ -347,13 +351,13 @@ namespace BasicControls
         {
             get
             {
-                if (m_CurrentItem == null)
+                if (m_CurrentItem == null || m_SubitemIndex >= m_CurrentItem.SubItems.Count)
                     return "";
                 return m_CurrentItem.SubItems[m_SubitemIndex].Text;
             }
             set
             {
-                if (m_CurrentItem != null)
+                if (m_CurrentItem != null && m_SubitemIndex < m_CurrentItem.SubItems.Count)
                     m_CurrentItem.SubItems[m_SubitemIndex].Text = value;
 
             }
@@ -415,7 +419,7 @@ namespace BasicControls
         /// </summary>
         public void AssociateRow(int column, int row, TextBox c)
 	    {
-		    Columns[column].ListView.Items[row].Tag = c;
+		    Columns[column].ListView.Items[row].SubItems[column].Tag = c;
 		    c.Hide();
 		    c.Validated+=new EventHandler(OnTextLostFocus);
 		    c.KeyPress+=new KeyPressEventHandler(OnControlKeyPress);
