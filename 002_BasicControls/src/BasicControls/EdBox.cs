@@ -85,10 +85,8 @@ namespace BasicControls
 			set
 			{
                 m_Unit = value;
-                // The text shows the formatted Max, not Value, followed by the unit in
-                // parentheses.
-                Text = m_Binding.GetFormattedValue(Convert.ToInt32(m_Binding.Max * m_Binding.Scale))
-                         + (m_Unit.Length == 0 ? "" : " (" + m_Unit + ")");
+                // The text shows the formatted Value.
+                SetValue(Value);
                 
 			}
 		}		
@@ -139,8 +137,7 @@ namespace BasicControls
             set
             {
                 m_Binding.Min = value;
-                Text = m_Binding.GetFormattedValue(Convert.ToInt32(m_Binding.Min * m_Binding.Scale));
-                ForeColor = IsValid ? Color.Blue : Color.Red;
+                SetValue(Value);
                 // Raises Max so that Min never exceeds it. The Max setter lowers Min in the same
                 // way.
                 if (Max < value) Max = value;
@@ -156,9 +153,7 @@ namespace BasicControls
             set
             {
                 m_Binding.Max = value;
-                Text = m_Binding.GetFormattedValue(Convert.ToInt32(m_Binding.Max * m_Binding.Scale))
-                         + (m_Unit.Length == 0 ? "" : " (" + m_Unit + ")");
-                ForeColor = IsValid ? Color.Blue : Color.Red;
+                SetValue(Value);
                 if (Min > value) Min = value;
             }
         }
