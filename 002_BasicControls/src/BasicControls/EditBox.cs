@@ -212,6 +212,8 @@ namespace BasicControls
 					// zero; with Scaled 100, "1.25" gives 125. A parse failure lands in the catch
 					// and only turns the text red, leaving m_Value at its last good value.
 					m_Value = (int)(decimal.Parse(Text) * Scaled);
+					// Text out of range reaches the binding only when the box is validated.
+					if (m_Value >= Min && m_Value <= Max) m_Binding.Value = m_Value;
 					m_bSkipEvent = true;
 					ForeColor = (m_Value < Min || m_Value > Max) ? Color.Red : Color.Blue;
 					if(ControlChanged!=null)
