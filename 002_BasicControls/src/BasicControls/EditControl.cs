@@ -261,7 +261,7 @@ namespace BasicControls
                 // Maximum is padded past Max. With Increment 1 and Max 100, Maximum is 109,
                 // LargeChange is 10, and the highest reachable value is exactly 100. With
                 // Increment 5 it reaches 101, which the scroll handler clamps back to Max.
-                m_Scroll.Maximum    = Max + (Increment <= 2 ? 9 : 10) * Increment; 
+                m_Scroll.Maximum    = Max + (Increment <= 1 ? 9 : 10) * Increment; 
                 m_Scroll.Minimum    = Min;
                 m_Scroll.SmallChange= Increment; 
                 m_Scroll.LargeChange= Increment * 10; 
@@ -324,7 +324,7 @@ namespace BasicControls
                 m_textMax.Text  = m_Binding.GetFormattedValue(m_Binding.Max) + (m_Unit.Length == 0 ? "" : " (" + m_Unit + ")");
                 m_Edit.ForeColor = IsValid ? System.Drawing.Color.Blue : System.Drawing.Color.Red;
                 if (Min > value) Min = value;
-                m_Scroll.Maximum= Max + (Increment <= 2 ? 9 : 10) * Increment;
+                m_Scroll.Maximum= Max + (Increment <= 1 ? 9 : 10) * Increment;
             }
         }
 
