@@ -64,8 +64,7 @@ namespace BasicControls
 		}
 
 		/// <summary>
-		/// Changing this only repaints the existing images. The new colour is not used until pens
-		/// and images are rebuilt.
+		/// Changing this rebuilds pens and images so the new colour is shown.
 		/// </summary>
 		public Color OffColor
 		{
@@ -75,6 +74,8 @@ namespace BasicControls
 				if(m_OffColor != value)
 				{
 					m_OffColor = value;
+					m_PenAndBrushCreated = false;
+					BuildImage();
 					Invalidate();
 				}
 			}
