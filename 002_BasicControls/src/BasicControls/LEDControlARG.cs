@@ -94,6 +94,8 @@ namespace BasicControls
 				if(m_OffColor != value)
 				{
 					m_OffColor = value;
+					CreatePenAndBrush();
+					BuildImage();
 					Invalidate();
 				}
 			}
@@ -107,6 +109,8 @@ namespace BasicControls
 				if (m_RedColor != value)
 				{
 					m_RedColor = value;
+					CreatePenAndBrush();
+					BuildImage();
 					Invalidate();
 				}
 			}
@@ -120,6 +124,8 @@ namespace BasicControls
 				if (m_GreenColor != value)
 				{
 					m_GreenColor = value;
+					CreatePenAndBrush();
+					BuildImage();
 					Invalidate();
 				}
 			}
@@ -133,6 +139,8 @@ namespace BasicControls
 				if (m_AmberColor != value)
 				{
 					m_AmberColor = value;
+					CreatePenAndBrush();
+					BuildImage();
 					Invalidate();
 				}
 			}
