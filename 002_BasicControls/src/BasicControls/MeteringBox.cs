@@ -89,7 +89,7 @@ namespace BasicControls
             }
             else
             {
-                Text = value.ToString(m_FormatString);
+                Text = m_FormatString == "d" ? ((long)Math.Round(value)).ToString() : value.ToString(m_FormatString);
             }
         }
 
@@ -123,7 +123,9 @@ namespace BasicControls
         {
             // Only the magnitude of the imaginary part is formatted; its sign is carried by the
             // separator.
-            Text = real.ToString(m_FormatString) + (image >= 0 ? " + j" : " - j") + Math.Abs(image).ToString(m_FormatString);
+            Text = m_FormatString == "d"
+                ? ((long)Math.Round(real)).ToString() + (image >= 0 ? " + j" : " - j") + ((long)Math.Round(Math.Abs(image))).ToString()
+                : real.ToString(m_FormatString) + (image >= 0 ? " + j" : " - j") + Math.Abs(image).ToString(m_FormatString);
         }
 
         public void ShowText(String text)
@@ -145,7 +147,7 @@ namespace BasicControls
 
         public void ShowValue(float value)
         {
-            Text = value.ToString(m_FormatString);
+            Text = m_FormatString == "d" ? ((long)Math.Round(value)).ToString() : value.ToString(m_FormatString);
         }
         #endregion
 
