@@ -646,11 +646,13 @@ namespace DeviceDataSet
                                 }
                             }
                         }
-                        // Runs on every outcome. With a failed login, permissions may still hold
-                        // an earlier read and will be applied as it stands.
+                        // Runs on every outcome. A failed login discards any earlier read
+                        // before it is applied.
                         if (!command_result)
                         {
                             m_AccessLevel = ACCESS_LEVEL_TYPE.NO_ACCESS;
+                            permissions = null;
+                            ACCESS_PERMISSIONS_LIST = null;
                         }
                         setPermissions(permissions);
                         break;
@@ -719,6 +721,8 @@ namespace DeviceDataSet
                         if (!command_result)
                         {
                             m_AccessLevel = ACCESS_LEVEL_TYPE.NO_ACCESS;
+                            permissions = null;
+                            ACCESS_PERMISSIONS_LIST = null;
                         }
                         setPermissions(permissions);
                         break;
@@ -792,6 +796,8 @@ namespace DeviceDataSet
                         if (!command_result)
                         {
                             m_AccessLevel = ACCESS_LEVEL_TYPE.NO_ACCESS;
+                            permissions = null;
+                            ACCESS_PERMISSIONS_LIST = null;
                         }
                         setPermissions(permissions);
                         break;
