@@ -24,14 +24,14 @@ namespace DeviceDataSet {
         /// RawDataScale is not set and stays 0. Name and Unit stay null.
         /// </summary>
         public CAnalogChannel() {
-            FormatString = "g";
+            FormatString = "{0:g}";
             Scale = 1.0F;
             Ratio = 1.0F;
         }
         // this function converts squared value to sting
         public string SquaredValueToString(int sqValue) {
             // FormatString is used as a composite format, so it needs a placeholder such as "{0}".
-            // The default "g" contains none and is returned as is.
+            // The default "{0:g}" formats the value with the general numeric format.
             return String.Format(FormatString, (float)Math.Sqrt(sqValue) * Scale);
         }
         // this function converts squared value to primary unit
