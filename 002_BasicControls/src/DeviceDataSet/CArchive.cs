@@ -1437,10 +1437,10 @@ namespace DeviceDataSet
         public static string GetFirmwareType(string filename)
         {
             string type = "347";
+            FileStream fs = null;
             try
             {
 
-                FileStream fs = null;
                 XmlReader reader = CreateDecryptReader(filename, m_SettingPassWord, ref fs);
 
                 XmlDocument doc = new XmlDocument();
@@ -1458,6 +1458,14 @@ namespace DeviceDataSet
             catch
             {
                 type = "347"; // if an error occures set it to this one as a default firm ver.
+            }
+            finally
+            {
+                if (fs != null)
+                {
+                    fs.Close();
+                    fs = null;
+                }
             }
             return type;
         }
