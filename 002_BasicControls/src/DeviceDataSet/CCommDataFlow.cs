@@ -690,7 +690,8 @@ namespace DeviceDataSet
 				}
 				if(bReturn &&  ! m_CancelReadWrite)
 				{
-                    for (int i = 1; i < length && itrSetpoint != null; i++, itrSetpoint = itrSetpoint.Next)
+                    itrSetpoint = setpoint;
+                    for (int i = 0; i < length && itrSetpoint != null; i++, itrSetpoint = itrSetpoint.Next)
 					{
                         if (itrSetpoint.CanValidate && !itrSetpoint.IsValid)
 							m_InvalidSetpointCount++;
@@ -723,7 +724,7 @@ namespace DeviceDataSet
 			else
 			{
 				for(int i=0 ; i< m_MaxTry; i++)
-					if(Protocol.ReadData(register, buffer, count)) 
+					if(Protocol.ReadData(register, buffer, start, count)) 
 						return true;
 				// After all retries fail, the handler's answer decides the result, but only while
 				// the link is marked connected.
