@@ -340,10 +340,9 @@ namespace DeviceDataSet
                             {
                                 if(!Protocol.Connection.IsConnected)
                                     break;
-                                // A failed read repeats the same task immediately, with its delay
+                                // A failed read repeats the same task on the next pass, with its delay
                                 // reset. This continues until success, a disconnect or Lock.
-                                i--;//retry
-                                task.ResetTimeout();
+                                task.ResetTimeout();//retry on next pass
                             }
                         }
                     }
