@@ -422,6 +422,8 @@ namespace DeviceDataSet
 
                 }
 
+                this.type_of_aithentification = 2;
+
                 m_accessControl.Login(dataFlow, true);
                 if (m_accessControl.OperationCancelled == true)
                     return -1;
