@@ -161,8 +161,8 @@ namespace DeviceDataSet {
     }
     public CSubFunctions getAllEmbededFunctions() {
       CSubFunctions embededFuncs = new CSubFunctions();
-      // Throws when SubFunctions is null; unlike getEmbededFunction, it does not check
-      // HasSubFunctions first.
+      // Returns an empty collection when there is no sub-function list.
+      if (SubFunctions != null)
       foreach (CFunction subFunc in SubFunctions) {
         if (subFunc.EmbeddedFunc) {
           embededFuncs.Add(subFunc.Name, subFunc);
@@ -377,9 +377,8 @@ namespace DeviceDataSet {
       // The copy is shallow: arrays, Parent, IO, setpoints and the event delegate are shared with
       // the original.
       CFunction newFunc = (CFunction)MemberwiseClone();
-      // When the source has no sub-list the clone gets an empty one. Otherwise it gets the
-      // argument, which may be null.
-      newFunc.m_subFunctions = m_subFunctions == null ? new CSubFunctions() : subFunctions;
+      // The clone gets the argument when given, else the source's sub-list, else an empty one.
+      newFunc.m_subFunctions = subFunctions ?? m_subFunctions ?? new CSubFunctions();
       return newFunc;
     }
 
