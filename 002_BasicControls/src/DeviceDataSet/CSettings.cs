@@ -49,9 +49,10 @@ namespace DeviceDataSet
 			string dir = ID == null ? name : (Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + ID);
 
             // The legacy file is copied over any current settings and then deleted, so the move
-            // happens only once. If the ID folder does not exist yet, File.Copy throws.
+            // happens only once. The ID folder is created first if it does not exist yet.
             if (File.Exists(iniPath2))
             {
+                Directory.CreateDirectory(dir);
                 File.Copy(iniPath2, dir + "\\settings_ini.xml", true);
                 File.Delete(iniPath2);
             }
