@@ -250,7 +250,7 @@ namespace DeviceDataSet
             m_unitSerialNumber = "file";
             m_ProfileUserLines = "";
             m_Username = "M76XX Connected";
-            m_inputToolTips = new string[16];
+            m_inputToolTips = new string[32];
             m_outputToolTips = new string[12];
             m_dataloganalogs = new bool[88];
             m_datalogdigital = new bool[440];
