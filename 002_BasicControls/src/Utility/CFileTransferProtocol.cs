@@ -208,8 +208,6 @@ public partial class CFileTransferProtocol {
 	    try {
 		    // Suspend communications
 		    PushCommLock();
-		    // Initialize file
-		    int blockCount = m_Comm.Protocol.CreateFileBlock( (short) fileID, buffer.Length, FileBlockSize);
 		    m_FileID = (short) fileID;
 		    fileSize= m_fileSize;
 
@@ -220,6 +218,9 @@ public partial class CFileTransferProtocol {
 			    CMessages.ShowInformationMessage("Device file does not exist", "Retrieve File");
 			    return false;
 		    }
+
+		    // Initialize file
+		    int blockCount = m_Comm.Protocol.CreateFileBlock( (short) fileID, buffer.Length, FileBlockSize);
 
 		    // upload
 		    int readCount= 0;
@@ -493,14 +494,17 @@ public partial class CFileTransferProtocol {
 
 			// Calculate File Block count
             int blockCount = m_Comm.Protocol.CreateFileBlock((short)LIST_DIRECTORY_FILE_ID, m_DirectoryBuffer.Length, FileBlockSize);
-			// If this check fails or a block read fails, the partly filled buffer stays cached, so
-			// later calls return true without rereading it.
-			if(blockCount <= 0)
+			// If this check fails or a block read fails, the buffer is dropped so the next call
+			// reads the directory again.
+			if(blockCount <= 0) {
+				m_DirectoryBuffer = null;
 				return false;
+			}
 
 			// Read Blocks
 			int readCount = 0;
 
+			bool savedCommLock = m_CommLock;
 			PushCommLock();
 
 		    // attempt to retrieve the directory with a longer response delay
@@ -509,12 +513,15 @@ public partial class CFileTransferProtocol {
 		    for (int i = 0; i < blockCount; i++) { // Repeated Read and save all blocks
                 if (!ReadFileBlock(m_DirectoryBuffer, i, readCount)) { // In case of error
                     PopCommLock();
+                    m_CommLock = savedCommLock;
+                    m_DirectoryBuffer = null;
                     return false;
                 }
                 readCount += FileBlockSize;
             }
 
             PopCommLock();
+            m_CommLock = savedCommLock;
         }
         return true;
     }
