@@ -189,7 +189,7 @@ namespace Utility
         public static string ToHtml(string s, bool follow = false)
         {
             //原字符串替换为超文本Html
-            s = ReplaceHtmlTags(s);
+            s = ReplaceHtmlTags(s).Replace("\"", "&quot;");
 
             //一行一行判断链接并转换为超文本
             string[] lines = s.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
