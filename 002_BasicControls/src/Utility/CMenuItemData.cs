@@ -35,6 +35,7 @@ namespace Utility
                 Name = menuItem.Name;
                 m_skipOption = menuItem.SkipOptionCheck;
                 m_funcToExecute = menuItem.FuncToExecute;
+                m_postFuncToExecute = menuItem.PostFuncToExecute;
                 #endregion
             }
             else
