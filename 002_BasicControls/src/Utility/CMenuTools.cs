@@ -568,6 +568,7 @@ namespace Utility
                     // For users other than Administrator, the first parent with an AccessMenus
                     // entry is remembered. Leaves beneath it are then checked against that
                     // parent's name instead of their own.
+                    string parentMenuItemName = mainMenuItemName;
                     if (mainMenuItemName == "") {
                         if (ContextStaticVaris.LoggedUser.UserName != "Administrator")
                         {
@@ -587,10 +588,10 @@ namespace Utility
                                 isSubMenuItem = true;
                             enableDisableMenuItem(dItem, owner);
                         }
-                        // Reset so that siblings after this submenu do not inherit the parent
-                        // name.
+                        // Restore the enclosing parent's name, so siblings after this submenu
+                        // are checked as before it and do not inherit this submenu's name.
                         isSubMenuItem = false;
-                        mainMenuItemName = "";
+                        mainMenuItemName = parentMenuItemName;
                         return;
                     }
                     else
@@ -599,6 +600,7 @@ namespace Utility
                         {
                             item.Enabled = false;
                         }
+                        mainMenuItemName = parentMenuItemName;
                     }
                 }
                 else
