@@ -446,8 +446,8 @@ namespace Utility
 				}
 				else
 				{
-					y = -p.Vector.R / m_MagMax[p.GroupIndex];
-					x = p.Vector.I / m_MagMax[p.GroupIndex];
+					y = (m_AngleClockwise ? -p.Vector.R : p.Vector.R) / m_MagMax[p.GroupIndex];
+					x = (m_AngleClockwise ? p.Vector.I : -p.Vector.I) / m_MagMax[p.GroupIndex];
 				}
 				// Mirroring flips the direction angles run around the dial.
 				if (m_AngleClockwise) y=-y;
@@ -469,8 +469,8 @@ namespace Utility
 				}
 				else
 				{
-					y = -p.Vector.R / m_MagMax[p.GroupIndex];
-					x = p.Vector.I / m_MagMax[p.GroupIndex];
+					y = (m_AngleClockwise ? -p.Vector.R : p.Vector.R) / m_MagMax[p.GroupIndex];
+					x = (m_AngleClockwise ? p.Vector.I : -p.Vector.I) / m_MagMax[p.GroupIndex];
 				}
 				if (m_AngleClockwise) y=-y;
 				
