@@ -301,7 +301,7 @@ namespace Common
 
 		public float XToLogic(int x)
 		{
-			return (x-m_XAxis.Location.X)/m_XAxis.LogicScale;
+			return (x-m_XAxis.Location.X)/m_XAxis.LogicScale + m_XLogicMin;
 		}
 		
         
@@ -760,6 +760,7 @@ namespace Common
 		#region Drag
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			base.OnMouseDown(e);
 			// AllowDrop serves as the switch for drag-scrolling.
 			if(!AllowDrop)
 				return;
@@ -805,6 +806,7 @@ namespace Common
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
+			base.OnMouseUp(e);
 			if(!AllowDrop)
 				return;
 

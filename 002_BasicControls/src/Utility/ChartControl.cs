@@ -345,12 +345,8 @@ namespace Utility
                 m_Graph.EraseBackground(BackColor);
                 if (m_PlotBackgroundBrush.Color != BackColor)
                 {
-                    g.FillRectangle(System.Drawing.Brushes.White, m_PlotRectangle);
+                    g.FillRectangle(m_PlotBackgroundBrush, m_PlotRectangle);
                 }
-
-
-                // 先绘制绘图区的背景
-                g.FillRectangle(System.Drawing.Brushes.Silver, m_PlotRectangle);
 
                 // Both axes share the bottom-left corner of the plot area as their origin, e.g.
                 // (100,217) at the default size.
@@ -428,7 +424,7 @@ namespace Utility
             System.Drawing.Graphics g;
             g = m_Graph.MemoryGraphics;
             g.ResetTransform();
-            g.FillRectangle(System.Drawing.Brushes.Silver, m_PlotRectangle);
+            g.FillRectangle(m_PlotBackgroundBrush, m_PlotRectangle);
 
             // 绘制边框矩阵
             g.DrawRectangle(Pens.Black, m_LeftTopMargin.X - 1, m_LeftTopMargin.Y - 1, m_XAxis.Length + 2, m_YAxis.Length + 2);
@@ -603,10 +599,10 @@ namespace Utility
             float originX, float originY, float radius)
         {
             int lUpX = LogicToX(originX - radius);
-            float lUpY = LogicToY(originY);
-            float rDownX = LogicToX(originX);
-            float rDownY = LogicToY(originY -radius);
-            m_Graph.MemoryGraphics.DrawArc(pen, rDownX, lUpY, 200, 200, startAngle, sweepAngle);
+            float lUpY = LogicToY(originY + radius);
+            float rDownX = LogicToX(originX + radius);
+            float rDownY = LogicToY(originY - radius);
+            m_Graph.MemoryGraphics.DrawArc(pen, lUpX, lUpY, rDownX - lUpX, rDownY - lUpY, startAngle, sweepAngle);
         }
 
         /// <summary>
@@ -906,7 +902,10 @@ namespace Utility
         {
             // AllowDrop serves as the switch for drag panning in both mouse handlers.
             if (!this.AllowDrop)
+            {
+                base.OnMouseDown(e);
                 return;
+            }
             if (e.Button == MouseButtons.Left)
             {
                 m_DragPoint = new System.Drawing.Point(e.X, e.Y);
@@ -914,15 +913,18 @@ namespace Utility
                 {
                     m_bBeginDrag = true;
                     Cursor = Cursors.Hand;
-                    base.OnMouseDown(e);
                 }
             }
+            base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             if (!this.AllowDrop)
+            {
+                base.OnMouseUp(e);
                 return;
+            }
             if ((e.Button == MouseButtons.Left) && m_bBeginDrag && m_PlotRectangle.Contains(e.X, e.Y))
             {
                 // X is negated and Y is not, so the content follows the cursor. Dragging right
@@ -1001,6 +1003,8 @@ namespace Utility
                 // m_bNeedRebuild. Otherwise the image is just copied.
                 base.Refresh();
             }
+            else
+                base.OnMouseUp(e);
             // Cleared on every release, so a release outside the plot ends the drag without moving
             // the view.
             m_bBeginDrag = false;
