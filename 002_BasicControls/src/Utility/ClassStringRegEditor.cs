@@ -47,7 +47,7 @@ namespace Utility
                 sData[i - start] = (short)intbuffer[i];
             }
 
-            Buffer.BlockCopy(sData, 0, bData, 0, m_iByteLimit);
+            Buffer.BlockCopy(sData, 0, bData, 0, m_iShortLimit * 2);
 
             int stopPoint = 0;
             for (; stopPoint < m_iByteLimit; stopPoint++)
@@ -96,11 +96,11 @@ namespace Utility
                     intBuffer[i] = 0;
                     if (val.Length > i * 2)
                     {
-                        intBuffer[i] = Convert.ToInt16(val[i * 2]) & 0xff;
+                        intBuffer[i] = (int)val[i * 2] & 0xff;
                     }
                     if (val.Length > i * 2 + 1)
                     {
-                        intBuffer[i] |= (Convert.ToInt16(val[i * 2 + 1]) & 0xff) << 8;
+                        intBuffer[i] |= ((int)val[i * 2 + 1] & 0xff) << 8;
                     }
                 }
                 intBuffer[m_iShortLimit - 1] = 0;
