@@ -57,8 +57,8 @@ namespace Utility
                 return false;
             try
             {
-                if (outfile_bytes != null)
-                    ByteArrayToFile(filename, outfile_bytes);
+                if (outfile_bytes != null && !ByteArrayToFile(filename, outfile_bytes))
+                    return false;
             }
             catch
             {
@@ -74,8 +74,8 @@ namespace Utility
                 return false;
             try
             {
-                if (outfile_bytes != null && outfile_bytes.Length > 0)
-                    ByteArrayToFile(filename, outfile_bytes);
+                if (outfile_bytes != null && outfile_bytes.Length > 0 && !ByteArrayToFile(filename, outfile_bytes))
+                    return false;
             }
             catch
             {
@@ -114,8 +114,8 @@ namespace Utility
                 return false;
             try
             {
-                if (outfile_bytes != null)
-                    ByteArrayToFile(filename, outfile_bytes);
+                if (outfile_bytes != null && !ByteArrayToFile(filename, outfile_bytes))
+                    return false;
             }
             catch
             {
