@@ -110,7 +110,9 @@ namespace Utility
         private void bgConnector_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // With no OnConnecting handler DoWork leaves None, which is taken as success.
-            if (DialogResult == DialogResult.None)
+            if (e.Error != null)
+                DialogResult = this.IsCancelling ? DialogResult.Cancel : DialogResult.Abort;
+            else if (DialogResult == DialogResult.None)
                 DialogResult = DialogResult.OK;
         }
 
