@@ -145,6 +145,12 @@ namespace Utility
         /// </summary>
         private void bgUpdater_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                this.labelStatus.Text = e.Error.Message;
+                DialogResult = DialogResult.Abort;
+                return;
+            }
             this.labelStatus.Text = "Done";
             // With no OnUpdating handler DoWork leaves None, which is reported as success.
             if(DialogResult == DialogResult.None)
