@@ -17,7 +17,7 @@ namespace Utility
         public FormInformation(Form parent)
         {
             InitializeComponent();
-            Parent = parent;
+            Owner = parent;
             m_Count = 0;
             PerformAutoScale();
         }
