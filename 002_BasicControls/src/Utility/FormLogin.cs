@@ -17,7 +17,7 @@ namespace Utility
         #region Private Event Handlers
         /// <summary>
         /// The Log On button's DialogResult is OK, so the dialog closes with OK unless a mismatch
-        /// below resets it to Cancel.
+        /// or an error below resets it to Cancel.
         /// </summary>
         private void buttonLogOn_Click(object sender, EventArgs e)
         {
@@ -47,6 +47,7 @@ namespace Utility
             }
             catch
             {
+                DialogResult = DialogResult.Cancel;
             }
         }
 
