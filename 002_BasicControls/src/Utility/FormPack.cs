@@ -120,6 +120,12 @@ namespace Utility
                 return;
             }
 
+            if (double_Reg.Checked == false && _num_Hex.Value > ushort.MaxValue)
+            {
+                MessageBox.Show("Enter a value no greater than 65535 for a single register");
+                return;
+            }
+
             m_Comm.Lock = true;
 
             if (double_Reg.Checked == false)
