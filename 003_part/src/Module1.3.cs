@@ -652,7 +652,7 @@ internal unsafe partial class Module1 {
       int num9 = num;
       // A window of zero or negative length, or one not shorter than totalSamples, skips the
       // sliding pass. Entries from there on then keep whatever bxq left in them.
-      if (num >= 0 && num < pDataSet->totalSamples) {
+      if (num > 0 && num < pDataSet->totalSamples) {
         float num7 = num;
         do {
           double num11 = ptr2[num9];
