@@ -308,7 +308,7 @@ internal partial class Module1
                     float voltageIm = voltage[im];
                     float voltageRe = voltage[re];
                     real = (float)(((double)voltageRe * (double)currentRe + (double)voltageIm * (double)currentIm) / denominator);
-                    imag = (float)(-((double)currentRe * (double)voltageIm - (double)voltageRe * (double)currentIm) / denominator);
+                    imag = (float)(((double)currentRe * (double)voltageIm - (double)voltageRe * (double)currentIm) / denominator);
                 }
                 impedance[re] = real;
                 impedance[im] = imag;
