@@ -137,9 +137,9 @@ namespace IEC61850.SCL.ALNELIO
             // The deadband db and its reference dbRef are configuration values.
             dbField = new INT32U("db", tFCEnum.CF);
             dbRefField = new FLOAT32("dbRef", tFCEnum.CF);
-            // ctlVal and mxVal are two separate cVal instances, both built under MX from the same
+            // ctlVal and mxVal are two separate cVal instances, built under SP and MX from the same
             // device type and id.
-            ctlValField = new cVal(this.iedType, this.id, tFCEnum.MX);
+            ctlValField = new cVal(this.iedType, this.id, tFCEnum.SP);
             mxValField = new cVal(this.iedType, this.id, tFCEnum.MX);
         }
 

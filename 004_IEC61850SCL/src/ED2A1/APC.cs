@@ -111,7 +111,7 @@ namespace IEC61850.SCL.ED2A1
             sboClassField = new sboClass(iedType, this.id, tFCEnum.CF);
             dbField = new INT32U("db", tFCEnum.CF);
             dbRefField = new FLOAT32("dbRef", tFCEnum.CF);
-            ctlValField = new cVal(iedType, this.id, tFCEnum.MX);
+            ctlValField = new cVal(iedType, this.id, tFCEnum.SP);
             mxValField = new cVal(iedType, this.id, tFCEnum.MX);
         }
 
