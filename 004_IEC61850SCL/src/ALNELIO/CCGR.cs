@@ -34,7 +34,7 @@ namespace IEC61850.SCL.ALNELIO
 
 		private MV OilMotAField;
 
-		private MV OilTmplnField;
+		private MV OilTmpInField;
 
 		private MV OilTmpOutField;
 
@@ -66,7 +66,7 @@ namespace IEC61850.SCL.ALNELIO
 			OilMotAField = new MV("OilMotA", lnType, iedType);
 			// The name string is passed through unchanged, so whatever is written here is the
 			// exact data object name that is output.
-			OilTmplnField = new MV("OilTmpln", lnType, iedType);
+			OilTmpInField = new MV("OilTmpIn", lnType, iedType);
 			OilTmpOutField = new MV("OilTmpOut", lnType, iedType);
 			CECtlField = new SPC("CECtl", lnType, iedType);
 			AutoField = new SPS("Auto", lnType, iedType);
@@ -147,10 +147,10 @@ namespace IEC61850.SCL.ALNELIO
             set => OilMotAField = value;
         }
 
-		public MV OilTmpln
+		public MV OilTmpIn
 		{
-			get => OilTmplnField;
-            set => OilTmplnField = value;
+			get => OilTmpInField;
+            set => OilTmpInField = value;
         }
 
 		public MV OilTmpOut
