@@ -28,9 +28,9 @@ namespace IEC61850.SCL.ALNELIO
             setTstRefField = new ObjReference("setTstRef", tFCEnum.SP);
             setSrcCBField = new ObjReference("setSrcCB", tFCEnum.SP);
             setTstCBField = new ObjReference("setTstCB", tFCEnum.SP);
-            // intAddr and purpose use the DC constraint even though they sit among the SP
-            // attributes. tstEna is SP.
-            intAddrField = new VisString255("intAddr", tFCEnum.DC);
+            // intAddr and tstEna are SP; purpose uses the DC constraint even though it sits among
+            // the SP attributes.
+            intAddrField = new VisString255("intAddr", tFCEnum.SP);
             tstEnaField = new BOOLEAN("tstEna", tFCEnum.SP);
             purposeField = new VisString255("purpose", tFCEnum.DC);
             dField = new VisString255("d", tFCEnum.DC);

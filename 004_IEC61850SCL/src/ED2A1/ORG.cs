@@ -44,9 +44,9 @@ public class ORG : DOData
             setTstRefField = new ObjReference("setTstRef", tFCEnum.SP);
             setSrcCBField = new ObjReference("setSrcCB", tFCEnum.SP);
             setTstCBField = new ObjReference("setTstCB", tFCEnum.SP);
-            // intAddr and purpose are descriptive and carry DC, although they sit among setting
-            // values.
-            intAddrField = new VisString255("intAddr", tFCEnum.DC);
+            // intAddr is a setting value under SP; purpose is descriptive and carries DC, although it
+            // sits among setting values.
+            intAddrField = new VisString255("intAddr", tFCEnum.SP);
             // tstEna is a setting flag under SP, like the references.
             tstEnaField = new BOOLEAN("tstEna", tFCEnum.SP);
             purposeField = new VisString255("purpose", tFCEnum.DC);
