@@ -1,7 +1,7 @@
 namespace IEC61850.SCL.ALNELIO
 {
 	/// <summary>
-	/// Logical node type with nine data object fields; eight of them are exposed as properties.
+	/// Logical node type with nine data object fields, each exposed as a property.
 	/// </summary>
 	public class LTIM : CommonLogicalNode
 	{
@@ -37,7 +37,7 @@ namespace IEC61850.SCL.ALNELIO
 			LeapField = new ENS("Leap", lnType, iedType);
 			MirField = new SPS("Mir", lnType, iedType);
 			TmOfsTmmField = new ING("TmOfsTmm", lnType, iedType);
-			TmUseDTField = new SPG("TmOfsTmm", lnType, iedType);
+			TmUseDTField = new SPG("TmUseDT", lnType, iedType);
 			// TmChgDT and TmChgST are TSG objects, and StrWeekDay is an ENG object.
 			TmChgDTField = new TSG("TmChgDT", lnType, iedType);
 			TmChgSTField = new TSG("TmChgST", lnType, iedType);
@@ -90,6 +90,18 @@ namespace IEC61850.SCL.ALNELIO
 			set
 			{
 				TmOfsTmmField = value;
+			}
+		}
+
+		public SPG TmUseDT
+		{
+			get
+			{
+				return TmUseDTField;
+			}
+			set
+			{
+				TmUseDTField = value;
 			}
 		}
 

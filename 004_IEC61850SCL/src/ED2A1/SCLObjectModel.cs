@@ -1489,8 +1489,8 @@ namespace IEC61850.SCL.ED2A1
         #endregion
 
         /// <summary>
-        /// Built like the other nodes. Nine fields are created here, but only eight of them are
-        /// exposed as properties.
+        /// Built like the other nodes. Nine fields are created here, and each is exposed as a
+        /// property.
         /// </summary>
         public LTIM(string lnType, string iedType): base(lnType, iedType)
         {
@@ -1503,9 +1503,9 @@ namespace IEC61850.SCL.ED2A1
             // TmOfsTmm is a setting (ING). The two TSG objects below are timestamp settings, and
             // StrWeekDay is an enumerated setting (ENG).
             TmOfsTmmField = new IEC61850.SCL.ED2A1.ING("TmOfsTmm", lnType, iedType);
-            // This SPG object is created with the name "TmOfsTmm", the same name as the ING object
-            // on the line above. It is reachable only through its private field.
-            TmUseDTField = new IEC61850.SCL.ED2A1.SPG("TmOfsTmm", lnType, iedType);
+            // This SPG object is created with the name "TmUseDT" and is exposed by the TmUseDT
+            // property.
+            TmUseDTField = new IEC61850.SCL.ED2A1.SPG("TmUseDT", lnType, iedType);
             TmChgDTField = new IEC61850.SCL.ED2A1.TSG("TmChgDT", lnType, iedType);
             TmChgSTField = new IEC61850.SCL.ED2A1.TSG("TmChgST", lnType, iedType);
             StrWeekDayField = new IEC61850.SCL.ED2A1.ENG("StrWeekDay", lnType, iedType);
@@ -1556,6 +1556,18 @@ namespace IEC61850.SCL.ED2A1
             set
             {
                 this.TmOfsTmmField = value;
+            }
+        }
+
+        public SPG TmUseDT
+        {
+            get
+            {
+                return this.TmUseDTField;
+            }
+            set
+            {
+                this.TmUseDTField = value;
             }
         }
 
