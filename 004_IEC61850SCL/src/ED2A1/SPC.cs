@@ -47,11 +47,11 @@ namespace IEC61850.SCL.ED2A1
       id = type;
       this.iedType = iedType;
 
-      // ctlVal and ctlNum take CO, so they belong with the control services rather than with
+      // ctlVal takes CO, so it belongs with the control services rather than with
       // status.
       ctlValField = new BOOLEAN("ctlVal", tFCEnum.CO);
       operTimeoutField = new INT32U("operTimeout", tFCEnum.CF);
-      ctlNumField = new INT8U("ctlNum", tFCEnum.CO);
+      ctlNumField = new INT8U("ctlNum", tFCEnum.ST);
       stValField = new BOOLEAN("stVal", tFCEnum.ST);
       qField = new Quality("q", tFCEnum.ST);
       tField = new Timestamp("t", tFCEnum.ST);
