@@ -32,7 +32,7 @@ namespace IEC61850.SCL.ED2A1
         }
 
         /// <summary>
-        /// This is the enum form. It leaves ctlModels null and does not set fcEnum.
+        /// This is the enum form. It leaves ctlModels null.
         /// </summary>
         public ctlModel(tFCEnum fCEnum)
         {
@@ -42,6 +42,7 @@ namespace IEC61850.SCL.ED2A1
                 Value = conversionObject.SetEnumObjectToString(ctlModelsEnum.status_only);
             name = "ctlModel";
             bTypeEnum = tBasicTypeEnum.Enum;
+            fcEnum = fCEnum;
             // Fixed id, shared by every ctlModel built in enum form.
             id = type = "ctlModelsEnum";
             Array arr = conversionObject.GetValuesEnumToArray(typeof(ctlModelsEnum));
