@@ -152,7 +152,7 @@ namespace ALLAVO.UI.ED2
         }
 
         /// <summary>
-        /// Rebuilds the children from a new tInputs, not from inputset; Dtset_node is unused.
+        /// Rebuilds the children from inputset; Dtset_node is unused.
         /// </summary>
         public void update_nodes(TreeNode Dtset_node)
         {
@@ -160,11 +160,10 @@ namespace ALLAVO.UI.ED2
             {
                 Nodes.Clear();
 
-                tInputs inputset = new tInputs();
+                tInputs inputset = this.inputset;
 
-                // A fresh tInputs may have a null ExtRef, which throws here and is shown as an
-                // error with the children already cleared.
-                for (int i = 0; i < inputset.ExtRef.Length; i++)
+                // A null ExtRef leaves the node with no children.
+                for (int i = 0; inputset.ExtRef != null && i < inputset.ExtRef.Length; i++)
                 {
                     ExtRefNode sn = new ExtRefNode(inputset.ExtRef[i]);
                     Nodes.Add(sn);

@@ -150,15 +150,15 @@ namespace ALLAVO.UI.ED2A1
 
         }
         /// <summary>
-        /// This clears all children and rebuilds them from a newly created tInputs.
+        /// This clears all children and rebuilds them from inputset.
         /// </summary>
         public void update_nodes(TreeNode Dtset_node)
         {
             try
             {
                 Nodes.Clear();
-                tInputs newInset = new tInputs();
-                for (int j = 0; j < newInset.ExtRef.Length; j++)
+                tInputs newInset = inputset;
+                for (int j = 0; newInset.ExtRef != null && j < newInset.ExtRef.Length; j++)
                 {
                     ExtRefNode extref_node = new ExtRefNode(newInset.ExtRef[j]);
                     Nodes.Add(extref_node);
