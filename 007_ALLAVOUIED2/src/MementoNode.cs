@@ -35,19 +35,27 @@ namespace ALLAVO.UI.ED2
     {
         private TreeNode removed;
         private int index;
+        private TreeNode parent;
+        private TreeNode template;
+        private bool templateDeleted;
 
         public RemoveNodeMemento(int index, TreeNode removed)
         {
             this.index = index;
             this.removed = removed;
+            parent = NodePool.ParentNodes[index];
+            template = NodePool.TemplateNodes[index];
+            templateDeleted = NodePool.TemplateDeleted[index];
         }
 
         public override IMemento<NodePool> Restore(NodePool target)
         {
             InsertNodeMemento memento = new InsertNodeMemento(index);
-            // Insert touches only Nodes, so after a redo the parallel lists are shorter than
-            // Nodes.
+            // Insert touches only Nodes, so the parallel lists get their entries back here.
             target.Insert(index, removed);
+            NodePool.ParentNodes.Insert(index, parent);
+            NodePool.TemplateNodes.Insert(index, template);
+            NodePool.TemplateDeleted.Insert(index, templateDeleted);
             return memento;
         }
     }

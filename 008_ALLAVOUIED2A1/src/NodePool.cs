@@ -41,17 +41,26 @@ namespace ALLAVO.UI.ED2A1{
 		
 		TreeNode removed;
 		int index;
+		TreeNode parent;
+		TreeNode template;
+		bool templateDeleted;
 		
 		public RemoveNodeMemento(int index, TreeNode removed):base()
 		{
 			this.index = index;
 			this.removed = removed;
+			this.parent = NodePool.ParentNodes[index];
+			this.template = NodePool.TemplateNodes[index];
+			this.templateDeleted = NodePool.TemplateDeleted[index];
 		}
 		public override IMemento<NodePool> Restore(NodePool target){
 			
 			InsertNodeMemento insertmemento = new InsertNodeMemento(index);
 			
 			target.Insert(index,removed);
+			NodePool.ParentNodes.Insert(index,parent);
+			NodePool.TemplateNodes.Insert(index,template);
+			NodePool.TemplateDeleted.Insert(index,templateDeleted);
 			
 			return insertmemento;
 		}
