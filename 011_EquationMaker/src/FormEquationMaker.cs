@@ -522,7 +522,7 @@ namespace EquationMaker
                         equation2 = GenLEDString(newColor, m_strLogicName);
 
                         var strText = File.ReadAllText(m_circuitEditFile);
-                        strText = strText.Replace(equation1, equation2);
+                        strText = strText.Replace("\"" + equation1 + "\"", "\"" + equation2 + "\"");
                         File.WriteAllText(m_circuitEditFile, strText);
                         updateBigLogicMapWithNewCircuits(m_circuitEditFile, newColor, m_strLogicName);
                         if (File.Exists(m_circuitEditFile))
@@ -617,7 +617,7 @@ namespace EquationMaker
                                 {
                                     var strText = File.ReadAllText(m_circuitEditFile);
                                     equation2 = GenString(profile, m_strLogicName);
-                                    strText = strText.Replace(equation1, equation2);
+                                    strText = strText.Replace("\"" + equation1 + "\"", "\"" + equation2 + "\"");
                                     File.WriteAllText(m_circuitEditFile, strText);
                                     updateBigLogicMapWithNewCircuits(m_circuitEditFile, profile, m_strLogicName);
                                     // The file now names the last target's output, so the next
@@ -637,7 +637,7 @@ namespace EquationMaker
                                 {
                                     var strText = File.ReadAllText(m_circuitEditFile);
                                     equation2 = GenString(m_strProfileName, logic);
-                                    strText = strText.Replace(equation1, equation2);
+                                    strText = strText.Replace("\"" + equation1 + "\"", "\"" + equation2 + "\"");
                                     File.WriteAllText(m_circuitEditFile, strText);
                                     updateBigLogicMapWithNewCircuits(m_circuitEditFile, m_strProfileName, logic);
                                     equation1 = equation2;
@@ -1298,6 +1298,7 @@ namespace EquationMaker
                     expandString = expandString.Replace(temp, "");
                     expandString = expandString.Replace(" = ", "");
                     expandString = expandString.Replace(" + ", "+");
+                    expandString = expandString.Replace(" * ", "+");
                     expandString = expandString.Replace(";\r\n", "");
                     los_Inputs.AddRange(expandString.Split('+'));
                 }
