@@ -106,8 +106,9 @@ namespace Common
 
         protected float ParseFloat(string str, float defultValue)
         {
-            float value = defultValue;
-            float.TryParse(str, out value);
+            float value;
+            if (!float.TryParse(str, out value))
+                value = defultValue;
             return value;
         }
 
