@@ -431,10 +431,9 @@ namespace Common
                         }
                         break;
                     default:
-                        if (OnParseObjectsFromNode != null)
-                            return OnParseObjectsFromNode(node);
-                        else
+                        if (OnParseObjectsFromNode == null || !OnParseObjectsFromNode(node))
                             return false;
+                        break;
                 }
             }
             return true;
