@@ -87,10 +87,10 @@ namespace Common
         file2 = File2;
       }
 
-      // Record index in file1 where file2 begins, moved back by one record; if it is past the end
-      // of file1 the two recordings do not overlap.
+      // Record index in file1 where file2 begins, moved back by one record; if it is at or past the
+      // end of file1 the two recordings do not overlap.
       int offset = file1.GetPosition(file2.StartTime.DateTime) + PositionOffset;
-      if (offset > file1.RecordCount)
+      if (offset >= file1.RecordCount)
       {
         CUtility.ShowErrorMessage("The data of two files are not overlapped.");
         return false;
