@@ -26,9 +26,8 @@ namespace Common
           // the fraction can be left out.
           return "d/M/yyyy,H:m:s.FFF";
         }
-        // hh is a 12-hour field with no AM/PM, so afternoon times come back without that
-        // information.
-        return "MM/dd/yyyy hh:mm:ss.fff";
+        // HH is a 24-hour field, so afternoon times keep that information.
+        return "MM/dd/yyyy HH:mm:ss.fff";
       }
     }
 
@@ -49,8 +48,8 @@ namespace Common
         }
         else
         {
-          // Month-first text is parsed with the current culture, not the format above.
-          DateTime = System.DateTime.Parse(dateTime);
+          // Month-first text is parsed with the invariant culture, which reads month first.
+          DateTime = System.DateTime.Parse(dateTime, CultureInfo.InvariantCulture);
         }
         // Years before 1900 count as a failed parse.
         if (DateTime.Year < 1900)
@@ -67,7 +66,7 @@ namespace Common
 
     public string ToLongString()
     {
-      return DateTime.ToString(TimeFormat);
+      return DateTime.ToString(TimeFormat, CultureInfo.InvariantCulture);
     }
 
     public string ToShortString()
@@ -78,12 +77,12 @@ namespace Common
     static public string ToLongString(DateTime dt)
     {
       // Always month-first, whatever was chosen for the instance.
-      return dt.ToString("MM/dd/yyyy hh:mm:ss.fff");
+      return dt.ToString("MM/dd/yyyy HH:mm:ss.fff", CultureInfo.InvariantCulture);
     }
 
     static public string ToShortString(DateTime dt)
     {
-      return dt.ToString("hh:mm:ss.fff");
+      return dt.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture);
     }
   }
 }
