@@ -296,7 +296,7 @@ namespace Common
 
 		public float YToLogic(int y)
 		{
-			return (y-m_YAxis.Location.Y)/m_YAxis.LogicScale;
+			return (m_YAxis.Location.Y-y)/m_YAxis.LogicScale + m_YLogicMin;
 		}
 
 		public float XToLogic(int x)
