@@ -239,11 +239,11 @@ namespace Common
                     int w_DestinationIndex = w_DestinationItemf.Index;
                     // Near the top or bottom 4 pixels the neighbouring row is brought into view,
                     // so the list auto-scrolls during a drag.
-                    if (w_CP.Y < 4)     //On the Edge Up
+                    if (w_CP.Y < 4 && w_DestinationIndex > 0)     //On the Edge Up
                     {
                         EnsureVisible(w_DestinationIndex - 1);
                     }
-                    else if (w_CP.Y > Size.Height - 4)       //On the Edge Down
+                    else if (w_CP.Y > Size.Height - 4 && w_DestinationIndex + 1 < Items.Count)       //On the Edge Down
                     {
                         EnsureVisible(w_DestinationIndex + 1);
                     }
@@ -275,7 +275,7 @@ namespace Common
             get
             {
                 // Returns an empty string before any row has been double-clicked.
-                if (m_CurrentItem == null) return "";
+                if (m_CurrentItem == null || m_SubitemIndex >= m_CurrentItem.SubItems.Count) return "";
                 return m_CurrentItem.SubItems[m_SubitemIndex].Text;
             }
             set
