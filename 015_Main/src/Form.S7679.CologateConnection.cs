@@ -27,19 +27,23 @@ namespace Main
                 combo.BeginUpdate();
                 combo.Items.Clear();
 
-                // A null entry falls back to "MODBUS" so that the list holds an item before index
-                // 0 is selected.
-                var protocols = (string[])m_SystemSetting["PROTOCOL"];
-                if (protocols != null)
+                // A null or empty entry falls back to "MODBUS" so that the list holds an item before
+                // index 0 is selected.
+                var protocols = m_SystemSetting != null ? (string[])m_SystemSetting["PROTOCOL"] : null;
+                if (protocols != null && protocols.Length > 0)
                     combo.Items.AddRange(protocols);
                 else
                     combo.Items.Add("MODBUS");
 
                 combo.SelectedIndex = 0;
-                combo.EndUpdate();
             }
             catch
             { }
+            finally
+            {
+                if (combo != null)
+                    combo.EndUpdate();
+            }
         }
 
         protected virtual void SaveSettings()
