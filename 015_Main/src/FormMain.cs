@@ -138,6 +138,7 @@ namespace Main
                 // the next start.
                 EncyptFile();
                 Application.Exit();
+                Environment.Exit(0);
             }
 			
 			m_MainFormCollection = new CCollectionBase();
