@@ -98,7 +98,7 @@ namespace Main
 				CStringCollection collection = CDataSet.DataSet.SystemSettings.CreateSetting("STATUS");
 				string[] msg_ann = new string[2];
 				foreach (string m_status in collection)
-					msg_ann = m_status.Split(';');
+					msg_ann = m_status.Split(new char[] { ';' }, 2);
 				if (msg_ann[0] == "1")
 					MessageBox.Show(msg_ann[1], "Security Banner", MessageBoxButtons.OK, MessageBoxIcon.Information);
 

@@ -173,7 +173,7 @@ namespace Main
 				// a banner.
 				foreach (string m_status in collection)
 				{
-					msg_ann = m_status.ToString().Split(new char[] { ';' });
+					msg_ann = m_status.ToString().Split(new char[] { ';' }, 2);
 				}
 
 				if (msg_ann[0] == "1")

@@ -33,7 +33,7 @@ namespace Main
 			// the box is unchecked.
 			foreach (string item in m_AddressListOriginal)
 			{
-				array = item.ToString().Split(';');
+				array = item.ToString().Split(new char[] { ';' }, 2);
 			}
 			if (array[0] == "1")
 			{
