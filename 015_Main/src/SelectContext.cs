@@ -111,9 +111,9 @@ namespace Main
                     // With no matching product node, Maincontext keeps its earlier value.
                     if (!found)
                     {
-                        // Firmware starting with "339" gets the 7651 screen, with an empty
-                        // software version.
-                        if (Firmware_Version.StartsWith("339"))
+                        // The M-7651A product, or firmware starting with "339", gets the 7651
+                        // screen, with an empty software version.
+                        if (device == "M-7651A" || Firmware_Version.StartsWith("339"))
                         {                            
                             Maincontext = (Form)CreateObject("S7679_Module.FormContext7651,S7679_Module", Firmware_Version, string.Empty);
                         }
