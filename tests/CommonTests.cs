@@ -121,6 +121,8 @@ namespace Tests
 			Assert.Equal(new[] { "Two COMTRADE files are not matched." }, stitch(Write("other", "14/12/2026,10:00:00.100", 200, "VA")));
 			Assert.Equal(new[] { "Two COMTRADE files start at the same time." }, stitch(Write("same", "14/12/2026,10:00:00.000", 200)));
 			Assert.Equal(new[] { "The data of two files are not overlapped." }, stitch(Write("later", "14/12/2026,10:00:01.000", 200)));
+			// first begins one record past the end of this one.
+			Assert.Equal(new[] { "The data of two files are not overlapped." }, stitch(Write("before", "14/12/2026,09:59:59.790", 200)));
 		}
 
 		[Fact]

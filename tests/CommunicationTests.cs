@@ -161,6 +161,28 @@ namespace Tests
 			Assert.Empty(Answer(() => access.Login(flow), "Operator-1"));
 			Assert.False(access.OperationCancelled);
 			Assert.True(flow.SaveData(channel, 1));
+
+			// A later refusal drops the permissions read in the session before it.
+			Assert.NotNull(access.getPermissionsList());
+			Assert.Equal(new[] { "Cannot connect to control." }, Answer(() => access.Login(flow), "wrong"));
+			Assert.Null(access.getPermissionsList());
+			device.Stop();
+			flow.Close();
+		}
+
+		[Fact]
+		public void PollTask_AFailingReadWaitsForTheNextPass_SoTheOtherTasksRun()
+		{
+			Device device = StandIn();
+			CEthernet ethernet = new CEthernet();
+			ethernet.Open("127.0.0.1", device.StartTcp(0));
+			CCommDataFlow flow = Flow(ethernet);
+			var read = new System.Threading.ManualResetEvent(false);
+			flow.CommTask.AddReadTask("PAST THE MAP", 65535, 2, (id, buffer) => { }, null);
+			flow.CommTask.AddReadTask("POLL", CDataSet.DataSet.SetpointsSet["COMMUNICATION"]["ChannelID"].Register, 1, (id, buffer) => read.Set(), null);
+			flow.CommTask.EnableTask("PAST THE MAP", true);
+			flow.CommTask.EnableTask("POLL", true);
+			Assert.True(read.WaitOne(5000));
 			device.Stop();
 			flow.Close();
 		}

@@ -185,12 +185,17 @@ namespace Tests
             string nand = xor.Replace("Xor", "Nand").Replace("IPS1", "IPS2");
             string group = Gate(1, "UserInput", "ANY_F81_T") + Gate(2, "UserOutput", "IPS3");
             string wires = Wire(1, 3, 0) + Wire(2, 3, 1) + Wire(3, 4, 0);
-            string wd = Run(StatusBits, new[] { "logicmap.ips", Map(Circuit("IPSLogic1", xor, wires) + Circuit("IPSLogic2", nand, wires) + Circuit("IPSLogic3", group, Wire(1, 2, 0))) }, "IPS", "GENERATE");
+            string phases = Gate(1, "UserInput", "F27_1_3PH_T") + Gate(2, "UserOutput", "IPS9");
+            string wd = Run(StatusBits + "F27_1A_T 11\r\nF27_1B_T 12\r\nF27_1C_T 13\r\n", new[] { "logicmap.ips", Map(Circuit("IPSLogic1", xor, wires) + Circuit("IPSLogic2", nand, wires) +
+                Circuit("IPSLogic3", group, Wire(1, 2, 0)) + Circuit("IPSLogic4", phases, Wire(1, 2, 0))) }, "IPS", "GENERATE");
             string eqn = Read(wd, "ipslogic.eqn");
             Assert.Contains("IPS1 = (!(IN1) * (IN2)) + ((IN1) * !(IN2));", eqn);
             Assert.Contains("IPS2 = !(IN1 * IN2);", eqn);
             Assert.Contains("ANY_F81_T = F81_1_T + F81_2_T;", eqn);
             Assert.Contains("F81_1_T F81_2_T", eqn.Split('\r')[0]);
+            // A three-phase input is the AND of its phases, each one an input of its own.
+            Assert.Contains("F27_1_3PH_T = F27_1A_T * F27_1B_T * F27_1C_T;", eqn);
+            Assert.Contains("F27_1A_T F27_1B_T F27_1C_T", eqn.Split('\r')[0]);
         }
 
         /// <summary>

@@ -148,13 +148,13 @@ namespace Tests
 
 			Assert.Contains(saveBanner("first"), d => d.Contains("Failed to find the default file (settings_ini.xml)."));
 			CDataSet.DataSet.SystemSettings.SaveToDefault();
-			Assert.Empty(saveBanner("Authorized use only"));
+			Assert.Empty(saveBanner("Authorized use only; all access is logged"));
 
 			CDataSet.DataSet.SystemSettings.LoadFromDefault();
 			using (FormStatusScreen reopened = new FormStatusScreen())
 			{
 				reopened.Show();
-				Assert.Equal("Authorized use only", Field<TextBox>(reopened, "textBox1").Text);
+				Assert.Equal("Authorized use only; all access is logged", Field<TextBox>(reopened, "textBox1").Text);
 			}
 			form.Dispose();
 		}
