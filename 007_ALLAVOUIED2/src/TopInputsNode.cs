@@ -160,8 +160,6 @@ namespace ALLAVO.UI.ED2
             {
                 Nodes.Clear();
 
-                tInputs inputset = this.inputset;
-
                 // A null ExtRef leaves the node with no children.
                 for (int i = 0; inputset.ExtRef != null && i < inputset.ExtRef.Length; i++)
                 {

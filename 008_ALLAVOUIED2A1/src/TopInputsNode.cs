@@ -157,10 +157,9 @@ namespace ALLAVO.UI.ED2A1
             try
             {
                 Nodes.Clear();
-                tInputs newInset = inputset;
-                for (int j = 0; newInset.ExtRef != null && j < newInset.ExtRef.Length; j++)
+                for (int j = 0; inputset.ExtRef != null && j < inputset.ExtRef.Length; j++)
                 {
-                    ExtRefNode extref_node = new ExtRefNode(newInset.ExtRef[j]);
+                    ExtRefNode extref_node = new ExtRefNode(inputset.ExtRef[j]);
                     Nodes.Add(extref_node);
                 }
             }
