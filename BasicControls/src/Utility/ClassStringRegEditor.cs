@@ -96,11 +96,11 @@ namespace Utility
                     intBuffer[i] = 0;
                     if (val.Length > i * 2)
                     {
-                        intBuffer[i] = (int)val[i * 2] & 0xff;
+                        intBuffer[i] = val[i * 2] & 0xff;
                     }
                     if (val.Length > i * 2 + 1)
                     {
-                        intBuffer[i] |= ((int)val[i * 2 + 1] & 0xff) << 8;
+                        intBuffer[i] |= (val[i * 2 + 1] & 0xff) << 8;
                     }
                 }
                 intBuffer[m_iShortLimit - 1] = 0;
