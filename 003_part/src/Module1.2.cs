@@ -19,7 +19,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void cfm(dg* p)
+	internal unsafe static void FreeHandle(dg* p)
 	{
 		// Reads the GCHandle stored in the first int of p and frees it, then zeroes the slot so
 		// the handle cannot be freed twice.
@@ -31,10 +31,10 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static dg* cfn(dg* p)
+	internal unsafe static dg* AllocateHandle(dg* p)
 	{
-		// Allocates a handle with no target for cgj to read back later. It must be released with
-		// cfm, or the handle leaks.
+		// Allocates a handle with no target for GetTarget to read back later. It must be released with
+		// FreeHandle, or the handle leaks.
 		IntPtr handlePointer = (IntPtr)GCHandle.Alloc((object)null);
 		*(int*)p = (int)handlePointer;
 		return p;
@@ -58,7 +58,7 @@ internal partial class Module1
 		return (int)index;
 	}
 
-	internal unsafe static void cfu(CDialogChangeScale* p, CDataExchange* pDX)
+	internal unsafe static void DoChangeScaleDialogDataExchange(CDialogChangeScale* p, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1042, (CWnd*)((IntPtr)p + 200));
 		DDX_Control(pDX, 1040, (CWnd*)((IntPtr)p + 328));
@@ -66,9 +66,9 @@ internal partial class Module1
 		DDX_Control(pDX, 1038, (CWnd*)((IntPtr)p + 584));
 	}
 
-	internal unsafe static AFX_MSGMAP* cfv(CDialogChangeScale* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CDialogChangeScale* p)
 	{
-		return cfw();
+		return GetChangeScaleDialogMessageMap();
 	}
 
 	internal unsafe static void cgd(CDialogChangeScale* p)
@@ -78,24 +78,24 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static CDotnetData cgj(dg* p)
+	internal unsafe static CDotnetData GetTarget(dg* p)
 	{
 		IntPtr handlePointer = new IntPtr(*(int*)p);
 		GCHandle handle = (GCHandle)handlePointer;
 		return (CDotnetData)handle.Target;
 	}
 
-	internal unsafe static void cgn(CDialogInformation* p, CDataExchange* pDX)
+	internal unsafe static void DoInformationDialogDataExchange(CDialogInformation* p, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1049, (CWnd*)((IntPtr)p + 200));
 	}
 
-	internal unsafe static AFX_MSGMAP* cgo(CDialogInformation* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CDialogInformation* p)
 	{
-		return cgp();
+		return GetInformationDialogMessageMap();
 	}
 
-	internal unsafe static void cgr(CDialogInformation* p, sbyte* s1, sbyte* s2)
+	internal unsafe static void AddInformationRow(CDialogInformation* p, sbyte* s1, sbyte* s2)
 	{
 		CStringArray* strList = (CStringArray*)((IntPtr)p + 172);
 		dma(strList, 0, -1);
@@ -114,7 +114,7 @@ internal partial class Module1
 		cdd(listColor, ITEM_COLOR.TEXT_COLOR, lineIndex, 1);
 	}
 
-	internal unsafe static void chc(CDialogTimeStamp* p, CDataExchange* pDX)
+	internal unsafe static void DoTimeStampDialogDataExchange(CDialogTimeStamp* p, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1058, (CWnd*)((IntPtr)p + 176));
 		DDX_Control(pDX, 1056, (CWnd*)((IntPtr)p + 304));
@@ -122,16 +122,16 @@ internal partial class Module1
 		DDX_Control(pDX, 1060, (CWnd*)((IntPtr)p + 560));
 	}
 
-	internal unsafe static void chj(CDialogTrippedFunction* p, CDataExchange* pDX)
+	internal unsafe static void DoTrippedFunctionDialogDataExchange(CDialogTrippedFunction* p, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1047, (CWnd*)((IntPtr)p + 176));
 		DDX_Control(pDX, 1045, (CWnd*)((IntPtr)p + 304));
 		DDX_Control(pDX, 1046, (CWnd*)((IntPtr)p + 504));
 	}
 
-	internal unsafe static AFX_MSGMAP* chk(CDialogTrippedFunction* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CDialogTrippedFunction* p)
 	{
-		return chl();
+		return GetTrippedFunctionDialogMessageMap();
 	}
 
 	internal unsafe static CRuntimeClass* cho()
@@ -139,7 +139,7 @@ internal partial class Module1
 		return djm();
 	}
 
-	internal unsafe static void cht(Digital6203* p, CDataExchange* pDX)
+	internal unsafe static void DoDigital6203DataExchange(Digital6203* p, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1076, (CWnd*)((IntPtr)p + 184));
 		DDX_Control(pDX, 1077, (CWnd*)((IntPtr)p + 320));
@@ -147,12 +147,12 @@ internal partial class Module1
 		DDX_Control(pDX, 1075, (CWnd*)((IntPtr)p + 592));
 	}
 
-	internal unsafe static AFX_MSGMAP* chu(Digital6203* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(Digital6203* p)
 	{
-		return chv();
+		return GetDigital6203MessageMap();
 	}
 
-	internal unsafe static void cia(Digital6203* p, tagNMHDR* pNMHDR, int* pResult)
+	internal unsafe static void OnTabSelChangeDigital6203(Digital6203* p, tagNMHDR* pNMHDR, int* pResult)
 	{
 		// Message 4875 returns the index of the selected tab. Only the control matching that tab
 		// is shown, and indexes above 2 leave the visibility unchanged.
@@ -189,14 +189,14 @@ internal partial class Module1
 		diw((ATL.an*)p, s);
 	}
 
-	internal unsafe static void cih(CDigitalData* p, int dataLength)
+	internal unsafe static void InitializeDigitalData(CDigitalData* p, int dataLength)
 	{
 		*(int*)((IntPtr)p + 16) = dataLength;
 		*(int*)((IntPtr)p + 12) = (int)djx((uint)dataLength);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool cja(CGE2011E* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptGE2011EChannelCounts(CGE2011E* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{
@@ -221,7 +221,7 @@ internal partial class Module1
 	/// pointer to each field in pList. An empty line still yields one empty field. Parsing stops
 	/// after maxLength fields, so pList must hold at least maxLength entries.
 	/// </summary>
-	internal unsafe static int cjd(sbyte** pList, sbyte* pLine, int maxLength)
+	internal unsafe static int SplitCommaSeparatedLine(sbyte** pList, sbyte* pLine, int maxLength)
 	{
 		*(int*)pList = (int)pLine;
 		int count = 1;
@@ -247,11 +247,11 @@ internal partial class Module1
 		return count;
 	}
 
-	internal unsafe static void cjh(CGraphic* p, CDC* pDC)
+	internal unsafe static void DrawGraphic(CGraphic* p, CDC* pDC)
 	{
 	}
 
-	internal unsafe static void cji(CGraphic* p, int x, int y, int width, int height)
+	internal unsafe static void SetGraphicBounds(CGraphic* p, int x, int y, int width, int height)
 	{
 		*(int*)((IntPtr)p + 4) = x;
 		*(int*)((IntPtr)p + 8) = y;
@@ -259,7 +259,7 @@ internal partial class Module1
 		*(int*)((IntPtr)p + 16) = height;
 	}
 
-	internal unsafe static void cji(CGraphic* p, CRect* rect)
+	internal unsafe static void SetGraphicBounds(CGraphic* p, CRect* rect)
 	{
 		*(int*)((IntPtr)p + 4) = *(int*)rect;
 		*(int*)((IntPtr)p + 8) = *(int*)((IntPtr)rect + 4);
@@ -267,7 +267,7 @@ internal partial class Module1
 		*(int*)((IntPtr)p + 16) = *(int*)((IntPtr)rect + 12) - *(int*)((IntPtr)rect + 4);
 	}
 
-	internal unsafe static double cjv(CGraphSet* p, CPoint* point)
+	internal unsafe static double PointToPosition(CGraphSet* p, CPoint* point)
 	{
 		int pointY = *(int*)((IntPtr)point + 4);
 		// Points above or below the plot area, or mapped outside begin..end, give -1.0 so the
@@ -296,13 +296,13 @@ internal partial class Module1
 		return -1.0;
 	}
 
-	internal unsafe static void cjx(CGraphSet* p, int begin, int end)
+	internal unsafe static void SetGraphSetRange(CGraphSet* p, int begin, int end)
 	{
 		*(int*)((IntPtr)p + 108) = begin;
 		*(int*)((IntPtr)p + 112) = end;
 	}
 
-	internal unsafe static int cjz(CGraphSet* p, double position)
+	internal unsafe static int PositionToX(CGraphSet* p, double position)
 	{
 		CRect* area = (CRect*)((IntPtr)p + 36);
 		int margin = *(int*)((IntPtr)p + 260);
@@ -318,7 +318,7 @@ internal partial class Module1
 		{
 			return *(int*)((IntPtr)p + 44) - 1;
 		}
-		// This is the inverse of cjv, except that the divisor is the width less only the margin,
+		// This is the inverse of PointToPosition, except that the divisor is the width less only the margin,
 		// without the 2 border pixels. Positions at or beyond the ends clamp to the left edge or
 		// to one pixel inside the right edge.
 		return (int)((double)(*(int*)((IntPtr)area + 8) - *(int*)area - margin) * (position - start) / (double)(end - begin) + (double)left);
@@ -328,7 +328,7 @@ internal partial class Module1
 	/// The 52-byte block is freed only if construction throws. The new set is then added to the
 	/// list at offset 232 even when it is null.
 	/// </summary>
-	internal unsafe static CAnalogGraphSet* cke(CGraphSet* p, CAnalogData* pData)
+	internal unsafe static CAnalogGraphSet* AddAnalogGraphSet(CGraphSet* p, CAnalogData* pData)
 	{
 		// The size 52 must match the size of CAnalogGraphSet, because the same number is passed to
 		// delete.
@@ -339,7 +339,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				graphSet = bzh(memory, p, pData);
+				graphSet = ConstructAnalogGraphSet(memory, p, pData);
 			}
 			else
 			{
@@ -362,27 +362,27 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void cko(CImpedanceDiagram* p, CDataExchange* pDX)
+	internal unsafe static void DoImpedanceDiagramDataExchange(CImpedanceDiagram* p, CDataExchange* pDX)
 	{
 	}
 
-	internal unsafe static AFX_MSGMAP* ckp(CImpedanceDiagram* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CImpedanceDiagram* p)
 	{
-		return ckq();
+		return GetImpedanceDiagramMessageMap();
 	}
 
-	internal unsafe static void ckt(CImpedanceDiagram* p, uint nType, int cx, int cy)
+	internal unsafe static void OnSizeImpedanceDiagram(CImpedanceDiagram* p, uint nType, int cx, int cy)
 	{
 		dkj((CWnd*)p);
 		InvalidateRect((HWND__*)*(int*)((IntPtr)p + 32), null, 0);
 	}
 
-	internal unsafe static void ckv(CImpedanceDiagram* p)
+	internal unsafe static void InvalidateImpedanceDiagram(CImpedanceDiagram* p)
 	{
 		InvalidateRect((HWND__*)*(int*)((IntPtr)p + 32), null, 0);
 	}
 
-	internal unsafe static void ckz(CImpedanceDiagram* p, int bActive, CView* pActivateView, CGraphSet* pActiveGraphSet)
+	internal unsafe static void OnActivateImpedanceDiagram(CImpedanceDiagram* p, int bActive, CView* pActivateView, CGraphSet* pActiveGraphSet)
 	{
 		// The "active" flag at offset 172 lets the first deactivation after an activation keep the
 		// window visible. A later deactivation hides it.
@@ -398,7 +398,7 @@ internal partial class Module1
 				{
 					if ((int)currentGraphSet != (int)pActiveGraphSet)
 					{
-						cku(p, pActiveGraphSet);
+						BindImpedanceDiagramGraphSet(p, pActiveGraphSet);
 						InvalidateRect((HWND__*)*(int*)((IntPtr)p + 32), null, 0);
 					}
 					dki((CWnd*)p, SW_SHOWNORMAL);
@@ -464,9 +464,9 @@ internal partial class Module1
 		return 5000u;
 	}
 
-	internal unsafe static AFX_MSGMAP* cln(CIPSPlotApp* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CIPSPlotApp* p)
 	{
-		return clo();
+		return GetIPSPlotAppMessageMap();
 	}
 
 	internal unsafe static void clr(CIPSPlotApp* p)
@@ -474,16 +474,16 @@ internal partial class Module1
 		dnm((CWinApp*)p);
 	}
 
-	internal unsafe static void clz(CAboutDlg* p, CDataExchange* pDX)
+	internal unsafe static void DoAboutDialogDataExchange(CAboutDlg* p, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1061, (CWnd*)((IntPtr)p + 168));
 		DDX_Control(pDX, 1062, (CWnd*)((IntPtr)p + 296));
 		DDX_Control(pDX, 1065, (CWnd*)((IntPtr)p + 424));
 	}
 
-	internal unsafe static AFX_MSGMAP* cma(CAboutDlg* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CAboutDlg* p)
 	{
-		return cmb();
+		return GetAboutDialogMessageMap();
 	}
 
 	internal unsafe static void* cms(CDocument.CDocumentAdapter* p)
@@ -525,7 +525,7 @@ internal partial class Module1
 		*(int*)((IntPtr)p + 72) = bModified;
 	}
 
-	internal unsafe static CObject* cne()
+	internal unsafe static CObject* CreateIPSPlotDoc()
 	{
 		CIPSPlotDoc* memory = (CIPSPlotDoc*)@new(232u);
 		bool constructed = false;
@@ -534,7 +534,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				document = cnk(memory);
+				document = ConstructIPSPlotDoc(memory);
 			}
 			else
 			{
@@ -557,9 +557,9 @@ internal partial class Module1
 		return doa();
 	}
 
-	internal unsafe static AFX_MSGMAP* cni(CIPSPlotDoc* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CIPSPlotDoc* p)
 	{
-		return cnj();
+		return GetIPSPlotDocMessageMap();
 	}
 
 	internal unsafe static int cnn(CIPSPlotDoc* p)
@@ -568,7 +568,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static void cno(CIPSPlotDoc* p, CArchive* ar)
+	internal unsafe static void SerializeIPSPlotDoc(CIPSPlotDoc* p, CArchive* ar)
 	{
 	}
 
@@ -576,7 +576,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static CObject* cnx()
+	internal unsafe static CObject* CreateIPSPlotView()
 	{
 		CIPSPlotView* memory = (CIPSPlotView*)@new(408u);
 		bool constructed = false;
@@ -585,7 +585,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				view = cod(memory);
+				view = ConstructIPSPlotView(memory);
 			}
 			else
 			{
@@ -608,30 +608,30 @@ internal partial class Module1
 		return dor();
 	}
 
-	internal unsafe static AFX_MSGMAP* cob(CIPSPlotView* p)
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CIPSPlotView* p)
 	{
-		return coc();
+		return GetIPSPlotViewMessageMap();
 	}
 
-	internal unsafe static CIPSPlotView.M7679FilterInformation* cof(CIPSPlotView.M7679FilterInformation* p)
+	internal unsafe static CIPSPlotView.M7679FilterInformation* ConstructM7679FilterInformation(CIPSPlotView.M7679FilterInformation* p)
 	{
 		diy((ATL.an*)p);
 		return p;
 	}
 
-	internal unsafe static void cog(CIPSPlotView.M7679FilterInformation* p)
+	internal unsafe static void DestructM7679FilterInformation(CIPSPlotView.M7679FilterInformation* p)
 	{
 		dix((ATL.an*)p);
 	}
 
-	internal unsafe static int coi(CIPSPlotView* p, tagCREATESTRUCTA* cs)
+	internal unsafe static int PreCreateIPSPlotViewWindow(CIPSPlotView* p, tagCREATESTRUCTA* cs)
 	{
 		int styleAddress = (int)cs + 32;
 		*(int*)styleAddress = *(int*)styleAddress | 0x1000000;
 		return dom((CView*)p, cs);
 	}
 
-	internal unsafe static int coo(CIPSPlotView* p, int length)
+	internal unsafe static int CountPages(CIPSPlotView* p, int length)
 	{
 		// Each unit counted by cop takes 50 length units and each unit counted by coq takes 12. If
 		// everything fits in the given length, one page is enough.
@@ -684,7 +684,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static int cpm(CIPSPlotView* p, tagCREATESTRUCTA* lpCreateStruct)
+	internal unsafe static int OnCreateIPSPlotView(CIPSPlotView* p, tagCREATESTRUCTA* lpCreateStruct)
 	{
 		int result = -1;
 		if (don((CView*)p, lpCreateStruct) != -1)
@@ -699,7 +699,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void crh(CLabel* p, int fontSize)
+	internal unsafe static void SetLabelFontSize(CLabel* p, int fontSize)
 	{
 		// A negative height asks the font mapper for character height rather than cell height. The
 		// font is rebuilt from the LOGFONT stored at offset 32.
@@ -710,7 +710,7 @@ internal partial class Module1
 		dkw(font, (void*)CreateFontIndirectA((tagLOGFONTA*)((IntPtr)p + 32)));
 	}
 
-	internal unsafe static void cri(CLabel* p, ATL.an* strFont)
+	internal unsafe static void SetLabelFontName(CLabel* p, ATL.an* strFont)
 	{
 		// The face name is limited to 32 bytes including the terminator, and strcpy_s fails
 		// instead of truncating longer names.
@@ -718,7 +718,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool crs(CM2001D* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptM2001DChannelCounts(CM2001D* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{
@@ -735,7 +735,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void crz(CM2001DOsc* p, CDataSet* pDataSet)
+	internal unsafe static void ComputeM2001DOscTiming(CM2001DOsc* p, CDataSet* pDataSet)
 	{
 		// The rate is derived only when the data set does not already carry one at offset 68.
 		if (*(int*)((IntPtr)pDataSet + 68) == 0)
@@ -802,7 +802,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool csa(CM2001DOsc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptM2001DOscChannelCounts(CM2001DOsc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{
@@ -821,7 +821,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool csk(CM6200A* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptM6200AChannelCounts(CM6200A* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{
@@ -838,7 +838,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void csr(CM6200AOsc* p, CDataSet* pDataSet)
+	internal unsafe static void ComputeM6200AOscTiming(CM6200AOsc* p, CDataSet* pDataSet)
 	{
 		CTimeTag* endTime = (CTimeTag*)((IntPtr)pDataSet + 160);
 		dft(endTime, (CTimeTag*)((IntPtr)pDataSet + 120));
@@ -857,7 +857,7 @@ internal partial class Module1
 		*(sbyte*)((IntPtr)pDataSet + 152) = 1;
 		*(sbyte*)((IntPtr)pDataSet + 112) = 1;
 		*(sbyte*)((IntPtr)pDataSet + 192) = 1;
-		// Here the end time is set before the sample rate is derived; in crz the order is
+		// Here the end time is set before the sample rate is derived; in ComputeM2001DOscTiming the order is
 		// reversed. Neither step reads what the other writes, so the order does not change the
 		// result.
 		if (*(int*)((IntPtr)pDataSet + 68) == 0)
@@ -892,7 +892,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool css(CM6200AOsc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptM6200AOscChannelCounts(CM6200AOsc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{
@@ -908,7 +908,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void ctb(CDataM6200Osc* p, CDataSet* pDataSet)
+	internal unsafe static void ComputeDataM6200OscTiming(CDataM6200Osc* p, CDataSet* pDataSet)
 	{
 		CTimeTag* endTime = (CTimeTag*)((IntPtr)pDataSet + 160);
 		dft(endTime, (CTimeTag*)((IntPtr)pDataSet + 120));
@@ -959,7 +959,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ctc(CDataM6200Osc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptDataM6200OscChannelCounts(CDataM6200Osc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{
@@ -975,7 +975,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void cto(CM6203AOsc* p, CDataSet* pDataSet)
+	internal unsafe static void ComputeM6203AOscTiming(CM6203AOsc* p, CDataSet* pDataSet)
 	{
 		CTimeTag* endTime = (CTimeTag*)((IntPtr)pDataSet + 160);
 		dft(endTime, (CTimeTag*)((IntPtr)pDataSet + 120));
@@ -1026,7 +1026,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ctp(CM6203AOsc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
+	internal unsafe static bool AcceptM6203AOscChannelCounts(CM6203AOsc* p, CDataSet* pDataSet, int totalCount, int analogCount, int digitalCount, [MarshalAs(UnmanagedType.U1)] bool bComtradeMode)
 	{
 		if (bComtradeMode)
 		{

@@ -6,7 +6,7 @@ internal unsafe partial class Module1 {
   /// is reshaped through cet only when either count differs from the stored one. The stored counts
   /// are always updated on success.
   /// </summary>
-  internal static bool cua(CM6280 *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6280ChannelCounts(CM6280 *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount > 32) return false;
@@ -25,7 +25,7 @@ internal unsafe partial class Module1 {
   /// <summary>
   /// Same rule as the 32-channel variant, but the analog limit here is 39.
   /// </summary>
-  internal static bool cuj(CM6280A *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6280AChannelCounts(CM6280A *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount > 39) return false;
@@ -41,7 +41,7 @@ internal unsafe partial class Module1 {
   /// Sets the record end time to the event time plus the record duration, then flags timeout,
   /// warning and trigger-time display. When plotSamples is still zero it derives a plot length.
   /// </summary>
-  internal static void cuq(CM6280AOsc *p, CDataSet *pDataSet) {
+  internal static void ComputeM6280AOscTiming(CM6280AOsc *p, CDataSet *pDataSet) {
     int num;
     dft(&pDataSet->TimeTag.endTime, &pDataSet->TimeTag.eventTime);
     double sampleCount = pDataSet->totalSamples;
@@ -102,7 +102,7 @@ internal unsafe partial class Module1 {
   /// runs a second time without any condition, so the data set is always rebuilt.
   /// numberOfDataSetInFile is set to the analog count.
   /// </summary>
-  internal static bool cur(CM6280AOsc *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6280AOscChannelCounts(CM6280AOsc *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount < 2) return false;
@@ -117,7 +117,7 @@ internal unsafe partial class Module1 {
     } else return false;
   }
 
-  internal static void cva(CM6280Osc *p, CDataSet *pDataSet) {
+  internal static void ComputeM6280OscTiming(CM6280Osc *p, CDataSet *pDataSet) {
     int num;
     dft(&pDataSet->TimeTag.endTime, &pDataSet->TimeTag.eventTime);
     double sampleCount = pDataSet->totalSamples;
@@ -166,7 +166,7 @@ internal unsafe partial class Module1 {
     }
   }
 
-  internal static bool cvb(CM6280Osc *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6280OscChannelCounts(CM6280Osc *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount < 2) return false;
@@ -188,7 +188,7 @@ internal unsafe partial class Module1 {
   /// <summary>
   /// Same rule, with an analog limit of 55.
   /// </summary>
-  internal static bool cvl(CM6283 *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6283ChannelCounts(CM6283 *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount > 55) return false;
@@ -210,7 +210,7 @@ internal unsafe partial class Module1 {
   /// <summary>
   /// Same rule, with an analog limit of 60.
   /// </summary>
-  internal static bool cvy(CM6283A *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6283AChannelCounts(CM6283A *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount > 60) return false;
@@ -222,7 +222,7 @@ internal unsafe partial class Module1 {
     } else return false;
   }
 
-  internal static void cwf(CM6283AOsc *p, CDataSet *pDataSet) {
+  internal static void ComputeM6283AOscTiming(CM6283AOsc *p, CDataSet *pDataSet) {
     int num;
     dft(&pDataSet->TimeTag.endTime, &pDataSet->TimeTag.eventTime);
     double sampleCount = pDataSet->totalSamples;
@@ -271,7 +271,7 @@ internal unsafe partial class Module1 {
     }
   }
 
-  internal static bool cwg(CM6283AOsc *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6283AOscChannelCounts(CM6283AOsc *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount < 2) return false;
@@ -288,7 +288,7 @@ internal unsafe partial class Module1 {
     } else return false;
   }
 
-  internal static void cwp(CM6283Osc *p, CDataSet *pDataSet) {
+  internal static void ComputeM6283OscTiming(CM6283Osc *p, CDataSet *pDataSet) {
     int num;
     dft(&pDataSet->TimeTag.endTime, &pDataSet->TimeTag.eventTime);
     double sampleCount = pDataSet->totalSamples;
@@ -337,7 +337,7 @@ internal unsafe partial class Module1 {
     }
   }
 
-  internal static bool cwq(CM6283Osc *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM6283OscChannelCounts(CM6283Osc *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount < 2) return false;
@@ -356,7 +356,7 @@ internal unsafe partial class Module1 {
   /// Needs at least two analog channels. cet runs only when the counts change, and
   /// numberOfDataSetInFile is left untouched.
   /// </summary>
-  internal static bool cxb(CM7679Osc *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptM7679OscChannelCounts(CM7679Osc *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     if (bComtradeMode) {
       if (analogCount < 2) return false;
@@ -380,20 +380,20 @@ internal unsafe partial class Module1 {
     return dpg();
   }
 
-  internal static AFX_MSGMAP *cxn(CMainFrame *p) {
-    return cxo();
+  internal static AFX_MSGMAP *GetMessageMap(CMainFrame *p) {
+    return GetMainFrameMessageMap();
   }
 
   internal static void cxr(CMDIFrameWnd *p) {
     dkr((CFrameWnd*)p);
   }
 
-  internal static int cxu(CMainFrame *p, tagCREATESTRUCTA *cs) {
+  internal static int PreCreateMainFrameWindow(CMainFrame *p, tagCREATESTRUCTA *cs) {
     if (dpi((CMDIFrameWnd*)p, cs) != 0) return 1;
     return 0;
   }
 
-  internal static void cxv(CMainFrame *p, uint nState, CWnd *pWndOther, int bMinimized) {
+  internal static void OnActivateMainFrame(CMainFrame *p, uint nState, CWnd *pWndOther, int bMinimized) {
     dpm((CFrameWnd*)p, nState, pWndOther, bMinimized);
   }
 
@@ -414,7 +414,7 @@ internal unsafe partial class Module1 {
   /// Marks the set as read history data with an empty buffer, using fixed values of 120 for total
   /// scale and 5 for total samples.
   /// </summary>
-  internal static bool cyk(CDataProcess *p, CDataSet *pDataSet) {
+  internal static bool MarkHistoryDataRead(CDataProcess *p, CDataSet *pDataSet) {
     pDataSet->bHistoryMode = true;
     pDataSet->fileBufferSamples = 0;
     pDataSet->currentFileBufferPos = 0;
@@ -430,7 +430,7 @@ internal unsafe partial class Module1 {
   /// at least 1. Splitting stops once maxLength fields are stored, and pList must hold that many
   /// entries.
   /// </summary>
-  internal static int cyl(sbyte **pList, sbyte *pLine, int maxLength) {
+  internal static int SplitLineAtCommas(sbyte **pList, sbyte *pLine, int maxLength) {
     pList[0] = pLine;
     int num = 1;
     sbyte *pline = pLine;
@@ -477,7 +477,7 @@ internal unsafe partial class Module1 {
   /// <summary>
   /// The generic check ignores the mode and only requires the total to equal analog plus digital.
   /// </summary>
-  internal static bool czc(CDataProcess *p, CDataSet *pDataSet, int totalCount, int analogCount,
+  internal static bool AcceptChannelCounts(CDataProcess *p, CDataSet *pDataSet, int totalCount, int analogCount,
       int digitalCount, bool bComtradeMode) {
     return totalCount == analogCount + digitalCount;
   }
@@ -490,16 +490,16 @@ internal unsafe partial class Module1 {
     return dja((ATL.CSimpleString*)aliasName);
   }
 
-  internal static int czf(CDataProcess *p) {
+  internal static int GetEventInformationType(CDataProcess *p) {
     return p->eventInformationType;
   }
 
-  internal static void czj(CPhaseDiagram *p, CDataExchange *pDX) {
+  internal static void DoPhaseDiagramDataExchange(CPhaseDiagram *p, CDataExchange *pDX) {
     DDX_Control(pDX, 0x3fc, (CWnd*)&p->m_Picture);
   }
 
-  internal static AFX_MSGMAP *czk(CPhaseDiagram *p) {
-    return czl();
+  internal static AFX_MSGMAP *GetMessageMap(CPhaseDiagram *p) {
+    return GetPhaseDiagramMessageMap();
   }
 
   internal static int czu(CPhaseDiagram *p, tagCREATESTRUCTA *cs) {
@@ -510,7 +510,7 @@ internal unsafe partial class Module1 {
   /// Activation entered through set-focus is remembered so the matching deactivation does not clear
   /// the state a second time. A graph set that is activated anew is rebound and redrawn.
   /// </summary>
-  internal static void czx(CPhaseDiagram *p, int bActive, CView *pActivateView,
+  internal static void OnActivatePhaseDiagram(CPhaseDiagram *p, int bActive, CView *pActivateView,
       CGraphSet *pActiveGraphSet) {
     if (bActive != 0) {
       p->bActivateBySetFocus = true;
@@ -518,8 +518,8 @@ internal unsafe partial class Module1 {
         if (p->pOldActiveGraphSet == pActiveGraphSet) {
           dki((CWnd*)p, 1);
         } else {
-          czm(p, pActiveGraphSet);
-          czr(p);
+          BindPhaseDiagramGraphSet(p, pActiveGraphSet);
+          RedrawPhaseDiagram(p);
         }
       } else dki((CWnd*)p, 0);
     } else {
@@ -528,7 +528,7 @@ internal unsafe partial class Module1 {
     }
   }
 
-  internal static float daa(CVector *p) {
+  internal static float GetVectorMagnitude(CVector *p) {
     double num;
     double num2 = p->ImaginaryPart;
     num = p->RealPart;
@@ -538,7 +538,7 @@ internal unsafe partial class Module1 {
   /// <summary>
   /// Phasor angle in degrees within (−180, 180], from Atan2 of the imaginary and real parts.
   /// </summary>
-  internal static float dab(CVector *p) {
+  internal static float GetVectorAngleDegrees(CVector *p) {
     return (float)((float)Math.Atan2(p->ImaginaryPart, p->RealPart)
         * 180.0 / 3.1415927410125732);
   }
@@ -548,7 +548,7 @@ internal unsafe partial class Module1 {
   /// count, so the size saturates to uint.MaxValue instead. Entries are zeroed only when the
   /// allocation succeeds, yet bData is set either way.
   /// </summary>
-  internal static void dac(CVectorRecordSet *p, int length) {
+  internal static void SetVectorLength(CVectorRecordSet *p, int length) {
     uint num3;
     if ((uint)length <= 536870911) {
       num3 = (uint)(length << 3);
@@ -571,7 +571,7 @@ internal unsafe partial class Module1 {
   /// The window is plotSamples / numberOfSamplesInCycle samples long. The result is scaled by
   /// numberOfSamplesInCycle, and the largest value becomes maxValue.
   /// </summary>
-  internal static void dad(CDataSet *pDataSet, CDataRecordSet *pFrequencyBuffer,
+  internal static void ComputeFrequency(CDataSet *pDataSet, CDataRecordSet *pFrequencyBuffer,
       CVectorRecordSet *pVectorSet) {
     if (!((CDataRecordSet*)pFrequencyBuffer)->bCalculated) {
       bxq(pFrequencyBuffer, pDataSet->totalSamples);
@@ -618,7 +618,7 @@ internal unsafe partial class Module1 {
       }
       pFrequencyBuffer->minValue = 0f;
       pFrequencyBuffer->maxValue = num3;
-      dal(pFrequencyBuffer);
+      SetAxisLimits(pFrequencyBuffer);
     }
   }
 
@@ -627,7 +627,7 @@ internal unsafe partial class Module1 {
   /// numberOfSamplesInCycle. Example: plotSamples 512 with 32 samples per cycle gives a window of
   /// 16. The running sum of squares gains the newest square and loses the oldest one at each step.
   /// </summary>
-  internal static void dae(CDataSet *pDataSet, CDataRecordSet *pRMS, CDataRecordSet *pData) {
+  internal static void ComputeRms(CDataSet *pDataSet, CDataRecordSet *pRMS, CDataRecordSet *pData) {
     if (!((CDataRecordSet*)pRMS)->bCalculated) {
       bxq(pRMS, pDataSet->totalSamples);
       int num = pDataSet->plotSamples / pDataSet->numberOfSamplesInCycle;
@@ -675,7 +675,7 @@ internal unsafe partial class Module1 {
       }
       pRMS->maxValue = num3;
       pRMS->minValue = 0f;
-      dal(pRMS);
+      SetAxisLimits(pRMS);
     }
   }
 
@@ -684,7 +684,7 @@ internal unsafe partial class Module1 {
   /// scaling. The first vector seeds both, so at least one sample is read even when totalSamples is
   /// zero.
   /// </summary>
-  internal static void daf(CDataSet *pDataSet, CDataRecordSet *pFundamental,
+  internal static void ComputeFundamentalMagnitude(CDataSet *pDataSet, CDataRecordSet *pFundamental,
       CVectorRecordSet *pVectorSet) {
     if (!((CDataRecordSet*)pFundamental)->bCalculated) {
       bxq(pFundamental, pDataSet->totalSamples);
@@ -695,11 +695,11 @@ internal unsafe partial class Module1 {
       float num5;
       float *ptr = (float *)pFundamental->pData;
       CVector *pVectorSet2 = pVectorSet->pVectorSet;
-      float num = daa(pVectorSet2);
+      float num = GetVectorMagnitude(pVectorSet2);
       num3 = num;
       ptr[0] = num;
       for (j = 1; j < pDataSet->totalSamples; j++) {
-        num2 = daa(&pVectorSet2[j]);
+        num2 = GetVectorMagnitude(&pVectorSet2[j]);
         ptr[j] = num2;
         if (num2 > num) {
           num5 = num2;
@@ -716,7 +716,7 @@ internal unsafe partial class Module1 {
       }
       pFundamental->maxValue = num;
       pFundamental->minValue = num3;
-      dal(pFundamental);
+      SetAxisLimits(pFundamental);
     }
   }
 }

@@ -2,13 +2,13 @@ using System;
 
 internal partial class Module1
 {
-    internal static unsafe void dag(CDataSet* pDataSet, CVectorRecordSet* pVectorSet, CDataRecordSet* pData, int Harmonic)
+    internal static unsafe void ComputeHarmonicVectors(CDataSet* pDataSet, CVectorRecordSet* pVectorSet, CDataRecordSet* pData, int Harmonic)
     {
         // A nonzero first byte means the vectors are already built, so the whole computation is
         // skipped and repeat calls cost nothing.
         if (*(byte*)pVectorSet == 0) {
             int length = *(int*)((nint)pDataSet + 240);
-            dac(pVectorSet, length);
+            SetVectorLength(pVectorSet, length);
             // The window is one cycle, sample rate over frequency. At 3200 samples/s and 50 Hz
             // this gives 64 samples, so half is 32.
             int samples = *(int*)((nint)pDataSet + 68) / *(int*)((nint)pDataSet + 64);
@@ -104,11 +104,11 @@ internal partial class Module1
     /// Builds the positive-sequence series (A + B·rotated + C·rotated)/3 from three phase vector
     /// sets.
     /// </summary>
-    internal static unsafe void dah(CDataSet* pDataSet, CVectorRecordSet* pPS, CVectorRecordSet* pA, CVectorRecordSet* pB, CVectorRecordSet* pC)
+    internal static unsafe void ComputePositiveSequence(CDataSet* pDataSet, CVectorRecordSet* pPS, CVectorRecordSet* pA, CVectorRecordSet* pB, CVectorRecordSet* pC)
     {
         if (*(byte*)pPS == 0) {
             int length = *(int*)((nint)pDataSet + 240);
-            dac(pPS, length);
+            SetVectorLength(pPS, length);
             float cos120 = (float)Math.Cos(2.094395160675049);
             float sin120 = (float)Math.Sin(2.094395160675049);
             float* a = (float*)*(int*)((nint)pA + 4);
@@ -132,11 +132,11 @@ internal partial class Module1
     /// <summary>
     /// Computes the complex product V·conj(I) per point and records the extremes of both parts.
     /// </summary>
-    internal static unsafe void dai(CDataSet* pDataSet, CVectorRecordSet* pPower, CVectorRecordSet* pV, CVectorRecordSet* pI)
+    internal static unsafe void ComputeComplexPower(CDataSet* pDataSet, CVectorRecordSet* pPower, CVectorRecordSet* pV, CVectorRecordSet* pI)
     {
         if (*(byte*)pPower == 0) {
             int length = *(int*)((nint)pDataSet + 240);
-            dac(pPower, length);
+            SetVectorLength(pPower, length);
             float* voltage = (float*)*(int*)((nint)pV + 4);
             float* current = (float*)*(int*)((nint)pI + 4);
             float* power = (float*)*(int*)((nint)pPower + 4);
@@ -176,19 +176,19 @@ internal partial class Module1
     /// <summary>
     /// Needs length ≥ 1 because the first element seeds the extremes before the loop.
     /// </summary>
-    internal static unsafe void daj(CDataSet* pDataSet, CDataRecordSet* pAngle, CVectorRecordSet* pVectorSet)
+    internal static unsafe void ComputeAngles(CDataSet* pDataSet, CDataRecordSet* pAngle, CVectorRecordSet* pVectorSet)
     {
         if (*(byte*)((nint)pAngle + 4) == 0) {
             int length = *(int*)((nint)pDataSet + 240);
             bxq(pAngle, length);
             CVector* vector = (CVector*)*(int*)((nint)pVectorSet + 4);
             float* angles = (float*)*(int*)((nint)pAngle + 8);
-            float maximum = dab(vector);
+            float maximum = GetVectorAngleDegrees(vector);
             float minimum = maximum;
             *angles = maximum;
             for (int i = 1; i < length; i++) {
                 vector = (CVector*)((nint)vector + 8);
-                float angle = dab(vector);
+                float angle = GetVectorAngleDegrees(vector);
                 angles[i] = angle;
                 maximum = (angle > maximum) ? angle : maximum;
                 minimum = (angle < minimum) ? angle : minimum;
@@ -196,15 +196,15 @@ internal partial class Module1
             *(float*)((nint)pAngle + 12) = maximum;
             *(float*)((nint)pAngle + 16) = minimum;
             // Axis limits are derived only after the max/min at offsets 12 and 16 are stored,
-            // since dal reads them.
-            dal(pAngle);
+            // since SetAxisLimits reads them.
+            SetAxisLimits(pAngle);
         }
     }
 
     /// <summary>
     /// Each point holds the real part divided by the magnitude, the cosine of the vector's angle.
     /// </summary>
-    internal static unsafe void dak(CDataSet* pDataSet, CDataRecordSet* pPower, CVectorRecordSet* pVectorSet)
+    internal static unsafe void ComputePowerFactor(CDataSet* pDataSet, CDataRecordSet* pPower, CVectorRecordSet* pVectorSet)
     {
         if (*(byte*)((nint)pPower + 4) == 0) {
             int length = *(int*)((nint)pDataSet + 240);
@@ -240,7 +240,7 @@ internal partial class Module1
             }
             *(float*)((nint)pPower + 12) = maximum;
             *(float*)((nint)pPower + 16) = minimum;
-            dal(pPower);
+            SetAxisLimits(pPower);
         }
     }
 
@@ -249,7 +249,7 @@ internal partial class Module1
     /// span of 0.5. Examples: max 0.2, min 0 gives [0, 0.5]. Max −3, min −4 gives [−4, 0]. Max 2,
     /// min −5 gives [−5, 5].
     /// </summary>
-    internal static unsafe void dal(CDataRecordSet* pRecordSet)
+    internal static unsafe void SetAxisLimits(CDataRecordSet* pRecordSet)
     {
         float maximum = *(float*)((nint)pRecordSet + 12);
         float minimum = *(float*)((nint)pRecordSet + 16);
@@ -275,13 +275,13 @@ internal partial class Module1
 
     /// <summary>
     /// Each point is a voltage/current quotient, dividing by |I|². The extremes start at zero as in
-    /// dai.
+    /// ComputeComplexPower.
     /// </summary>
-    internal static unsafe void dam(CDataSet* pDataSet, CVectorRecordSet* pImpedance, CVectorRecordSet* pVoltage, CVectorRecordSet* pCurrent)
+    internal static unsafe void ComputeImpedance(CDataSet* pDataSet, CVectorRecordSet* pImpedance, CVectorRecordSet* pVoltage, CVectorRecordSet* pCurrent)
     {
         if (*(byte*)pImpedance == 0) {
             int length = *(int*)((nint)pDataSet + 240);
-            dac(pImpedance, length);
+            SetVectorLength(pImpedance, length);
             float maxRe = 0f;
             float maxIm = 0f;
             float minRe = 0f;
@@ -336,7 +336,7 @@ internal partial class Module1
     /// Scans the half-open range [begin, end) and seeds from begin. The caller must ensure begin
     /// &lt; end and both lie inside the record set.
     /// </summary>
-    internal static unsafe void daq(CVectorRecordSet* pVectorRecord, CVector* max, CVector* min, int begin, int end)
+    internal static unsafe void FindVectorExtremes(CVectorRecordSet* pVectorRecord, CVector* max, CVector* min, int begin, int end)
     {
         float* items = (float*)*(int*)((nint)pVectorRecord + 4);
         float* maxValue = (float*)max;
@@ -367,7 +367,7 @@ internal partial class Module1
     /// Needs length ≥ 1. It copies the real component of each vector, not the modulus, and then
     /// derives axis limits.
     /// </summary>
-    internal static unsafe void dar(CDataSet* pDataSet, CDataRecordSet* pMagnitude, CVectorRecordSet* pVectorSet)
+    internal static unsafe void ExtractRealParts(CDataSet* pDataSet, CDataRecordSet* pMagnitude, CVectorRecordSet* pVectorSet)
     {
         if (*(byte*)((nint)pMagnitude + 4) == 0) {
             int length = *(int*)((nint)pDataSet + 240);
@@ -385,7 +385,7 @@ internal partial class Module1
             }
             *(float*)((nint)pMagnitude + 12) = maximum;
             *(float*)((nint)pMagnitude + 16) = minimum;
-            dal(pMagnitude);
+            SetAxisLimits(pMagnitude);
         }
     }
 
@@ -393,7 +393,7 @@ internal partial class Module1
     /// Scales every vector in place by N. Extremes are seeded from the scaled first element, so
     /// revisiting index 0 in the loop changes nothing.
     /// </summary>
-    internal static unsafe void das(CVectorRecordSet* pV, float N, int length)
+    internal static unsafe void ScaleVectors(CVectorRecordSet* pV, float N, int length)
     {
         float* vectors = (float*)*(int*)((nint)pV + 4);
         float firstIm = (float)((double)vectors[1] * (double)N);
@@ -430,7 +430,7 @@ internal partial class Module1
     /// Negates only the imaginary parts in place and updates only the imaginary extremes at offsets
     /// 12 and 20. The real-part limits are kept.
     /// </summary>
-    internal static unsafe void dat(CVectorRecordSet* pV, int length)
+    internal static unsafe void ConjugateVectors(CVectorRecordSet* pV, int length)
     {
         // Shifting the buffer address by 4 bytes points at the first imaginary value, and the
         // stride of 2 floats then visits each one.
@@ -452,13 +452,13 @@ internal partial class Module1
         *(float*)((nint)pV + 16 + 4) = minimum;
     }
 
-    internal static unsafe void dau(CDataSet* pDataSet, CVectorRecordSet* pVectorSet, CDataRecordSet* pData)
+    internal static unsafe void ComputeMultiCycleVectors(CDataSet* pDataSet, CVectorRecordSet* pVectorSet, CDataRecordSet* pData)
     {
         int frequency = *(int*)((nint)pDataSet + 64);
         // Any other system frequency leaves the vector set unbuilt.
         if (frequency == 50 || frequency == 60) {
             if (*(byte*)pVectorSet == 0) {
-                dac(pVectorSet, *(int*)((nint)pDataSet + 240));
+                SetVectorLength(pVectorSet, *(int*)((nint)pDataSet + 240));
                 frequency = *(int*)((nint)pDataSet + 64);
                 // The window spans several cycles, 5 at 50 Hz and 3 at 60 Hz. At 3200 samples/s
                 // and 50 Hz this is 64·5 = 320 samples.
@@ -470,16 +470,16 @@ internal partial class Module1
                     samples = cycleSamples * 3;
                 }
                 int harmonic = (frequency != 50) ? 1 : 2;
-                dav((CVector*)*(int*)((nint)pVectorSet + 4), (float*)*(int*)((nint)pData + 8), *(int*)((nint)pDataSet + 240), samples, harmonic);
+                ComputeSlidingDft((CVector*)*(int*)((nint)pVectorSet + 4), (float*)*(int*)((nint)pData + 8), *(int*)((nint)pDataSet + 240), samples, harmonic);
             }
         }
     }
 
     /// <summary>
-    /// This is the same sliding DFT as dag with no phase correction. The caller owns pVector, which
+    /// This is the same sliding DFT as ComputeHarmonicVectors with no phase correction. The caller owns pVector, which
     /// must hold length pairs with length ≥ samples.
     /// </summary>
-    internal static unsafe void dav(CVector* pVector, float* pBuffer, int length, int samples, int harmonic)
+    internal static unsafe void ComputeSlidingDft(CVector* pVector, float* pBuffer, int length, int samples, int harmonic)
     {
         float* pCos = (float*)djx((uint)samples <= 1073741823u ? (uint)(samples << 2) : uint.MaxValue);
         float* pSin = (float*)djx((uint)samples <= 1073741823u ? (uint)(samples << 2) : uint.MaxValue);
@@ -515,16 +515,16 @@ internal partial class Module1
         djt((void*)pSin);
     }
 
-    internal static unsafe void dba(CPQDiagram* p, CDataExchange* pDX)
+    internal static unsafe void DoPQDiagramDataExchange(CPQDiagram* p, CDataExchange* pDX)
     {
     }
 
-    internal static unsafe AFX_MSGMAP* dbb(CPQDiagram* p)
+    internal static unsafe AFX_MSGMAP* GetMessageMap(CPQDiagram* p)
     {
-        return dbc();
+        return GetPQDiagramMessageMap();
     }
 
-    internal static unsafe void dbf(CPQDiagram* p, uint nType, int cx, int cy)
+    internal static unsafe void OnSizePQDiagram(CPQDiagram* p, uint nType, int cx, int cy)
     {
         dkj((CWnd*)p);
         // Passing 0 for erase avoids background erasing on resize. The full repaint comes from
@@ -532,12 +532,12 @@ internal partial class Module1
         InvalidateRect((HWND__*)*(int*)((nint)p + 32), 0, 0);
     }
 
-    internal static unsafe void dbi(CPQDiagram* p)
+    internal static unsafe void InvalidatePQDiagram(CPQDiagram* p)
     {
         InvalidateRect((HWND__*)*(int*)((nint)p + 32), 0, 0);
     }
 
-    internal static unsafe void dbm(CPQDiagram* p, int bActive, CView* pActivateView, CGraphSet* pActiveGraphSet)
+    internal static unsafe void OnActivatePQDiagram(CPQDiagram* p, int bActive, CView* pActivateView, CGraphSet* pActiveGraphSet)
     {
         uint graphSet = (uint)*(int*)((nint)p + 168);
         // Nothing happens until a graph set is attached and an active set is supplied.
@@ -548,7 +548,7 @@ internal partial class Module1
                     // The view switches to the active graph set only when it differs. This avoids
                     // a needless rebind and repaint.
                     if ((nint)(int)graphSet != (nint)pActiveGraphSet) {
-                        dbg(p, pActiveGraphSet);
+                        BindPQDiagramGraphSet(p, pActiveGraphSet);
                         InvalidateRect((HWND__*)*(int*)((nint)p + 32), 0, 0);
                     }
                     dki((CWnd*)p, 1);
@@ -564,7 +564,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void dbx(CRIGraph* p, int index, sbyte* labelCaption, CColorSet* pColorSet)
+    internal static unsafe void SetRIGraphLabel(CRIGraph* p, int index, sbyte* labelCaption, CColorSet* pColorSet)
     {
         // Entries are 132 bytes apart in the array at offset 396.
         int offset = index * 132;
@@ -581,7 +581,7 @@ internal partial class Module1
         return *(int*)((nint)p + 204);
     }
 
-    internal static unsafe void dcf(CRIGraph* p, int fontSize)
+    internal static unsafe void SetRIGraphFontSize(CRIGraph* p, int fontSize)
     {
         tagLOGFONTA* logFont = (tagLOGFONTA*)((nint)p + 40);
         *(int*)logFont = -fontSize;
@@ -592,13 +592,13 @@ internal partial class Module1
         dkw(font, (void*)CreateFontIndirectA(logFont));
     }
 
-    internal static unsafe void dch(CRIGraph* p, sbyte* real, sbyte* image)
+    internal static unsafe void SetRealImageCaptions(CRIGraph* p, sbyte* real, sbyte* image)
     {
         diw((ATL.an*)((nint)p + 376), real);
         diw((ATL.an*)((nint)p + 380), image);
     }
 
-    internal static unsafe void dcr(CSelectColorDialog* p, CDataExchange* pDX)
+    internal static unsafe void DoSelectColorDialogDataExchange(CSelectColorDialog* p, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1041, (CWnd*)((nint)p + 256));
         DDX_Control(pDX, 1036, (CWnd*)((nint)p + 384));
@@ -606,9 +606,9 @@ internal partial class Module1
         DDX_Control(pDX, 1031, (CWnd*)((nint)p + 672));
     }
 
-    internal static unsafe AFX_MSGMAP* dcs(CSelectColorDialog* p)
+    internal static unsafe AFX_MSGMAP* GetMessageMap(CSelectColorDialog* p)
     {
-        return dct();
+        return GetSelectColorDialogMessageMap();
     }
 
     internal static unsafe void dcv(CSelectColorDialog* p)
@@ -618,7 +618,7 @@ internal partial class Module1
         djp((CDialog*)p);
     }
 
-    internal static unsafe void dcy(CSelectColorDialog* p, CColorSet* colorSet, sbyte* text)
+    internal static unsafe void AddColorItem(CSelectColorDialog* p, CColorSet* colorSet, sbyte* text)
     {
         // An 8-byte copy goes on the heap because the list at offset 172 keeps the pointer, and
         // the caller's set may not outlive it.
@@ -630,7 +630,7 @@ internal partial class Module1
         ccj((CColorListBox*)((nint)p + 672), text, (uint)*(int*)((nint)colorSet + 4));
     }
 
-    internal static unsafe void ddi(CSelectWave6203Form* p, CDataExchange* pDX)
+    internal static unsafe void DoSelectWave6203DataExchange(CSelectWave6203Form* p, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1076, (CWnd*)((nint)p + 320));
         DDX_Control(pDX, 1077, (CWnd*)((nint)p + 456));
@@ -639,12 +639,12 @@ internal partial class Module1
         DDX_Control(pDX, 1075, (CWnd*)((nint)p + 728));
     }
 
-    internal static unsafe AFX_MSGMAP* ddj(CSelectWave6203Form* p)
+    internal static unsafe AFX_MSGMAP* GetMessageMap(CSelectWave6203Form* p)
     {
-        return ddk();
+        return GetSelectWave6203MessageMap();
     }
 
-    internal static unsafe void ddn(CSelectWave6203Form* p)
+    internal static unsafe void UncheckAllWave6203Items(CSelectWave6203Form* p)
     {
         CCheckListBox* list = (CCheckListBox*)((nint)p + 184);
         // 395 is LB_GETCOUNT. The count is re-read each pass.
@@ -653,7 +653,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ddo(CSelectWave6203Form* p)
+    internal static unsafe void CheckAllWave6203Items(CSelectWave6203Form* p)
     {
         CCheckListBox* list = (CCheckListBox*)((nint)p + 184);
         for (int index = 0; index < SendMessageA((HWND__*)*(int*)((nint)p + 216), 395u, 0u, 0); index++) {
@@ -661,7 +661,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ddr(CSelectWave6203Form* p, tagNMHDR* pNMHDR, int* pResult)
+    internal static unsafe void OnTabSelChangeSelectWave6203(CSelectWave6203Form* p, tagNMHDR* pNMHDR, int* pResult)
     {
         // 4875 is TCM_GETCURSEL. Exactly one page control is shown with SW_SHOW (5), and the
         // others are hidden (0). Any other index changes nothing.
@@ -682,14 +682,14 @@ internal partial class Module1
         *pResult = 0;
     }
 
-    internal static unsafe void ddv(CSelectWaveForm* p, CDataExchange* pDX)
+    internal static unsafe void DoSelectWaveDataExchange(CSelectWaveForm* p, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1002, (CWnd*)((nint)p + 320));
         DDX_Control(pDX, 1001, (CWnd*)((nint)p + 184));
     }
 
-    internal static unsafe AFX_MSGMAP* ddw(CSelectWaveForm* p)
+    internal static unsafe AFX_MSGMAP* GetMessageMap(CSelectWaveForm* p)
     {
-        return ddx();
+        return GetSelectWaveMessageMap();
     }
 }
