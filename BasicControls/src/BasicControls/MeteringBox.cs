@@ -89,8 +89,14 @@ namespace BasicControls
             }
             else
             {
-                Text = m_FormatString == "d" ? ((long)Math.Round(value)).ToString() : value.ToString(m_FormatString);
+                Text = Format(value);
             }
+        }
+
+        /// <summary>"d" is an integer format, so a fractional value is rounded to a whole number for it.</summary>
+        private string Format(IFormattable value)
+        {
+            return m_FormatString == "d" ? ((long)Math.Round(Convert.ToDouble(value))).ToString() : value.ToString(m_FormatString, null);
         }
 
         public void ShowValue(int value)
@@ -123,9 +129,7 @@ namespace BasicControls
         {
             // Only the magnitude of the imaginary part is formatted; its sign is carried by the
             // separator.
-            Text = m_FormatString == "d"
-                ? ((long)Math.Round(real)).ToString() + (image >= 0 ? " + j" : " - j") + ((long)Math.Round(Math.Abs(image))).ToString()
-                : real.ToString(m_FormatString) + (image >= 0 ? " + j" : " - j") + Math.Abs(image).ToString(m_FormatString);
+            Text = Format(real) + (image >= 0 ? " + j" : " - j") + Format(Math.Abs(image));
         }
 
         public void ShowText(String text)
@@ -147,7 +151,7 @@ namespace BasicControls
 
         public void ShowValue(float value)
         {
-            Text = m_FormatString == "d" ? ((long)Math.Round(value)).ToString() : value.ToString(m_FormatString);
+            Text = Format(value);
         }
         #endregion
 
