@@ -81,6 +81,9 @@ namespace Tests
 			Assert.Empty(Answer(() => access.Login(flow), "Operator-1"));
 			Assert.False(access.OperationCancelled);
 			Assert.Equal(Device.AllPermissions, access.PermitionsValue);
+			int permissions = CDataSet.DataSet.SetpointsSet["USER ACC PERM"]["USER ACC PERMISSION 0"].Register;
+			Assert.True(access.SetPermissions(new byte[] { 0x00, 0x80, 0x00, 0x01 }));
+			Assert.Equal(new[] { 0x0080, 0x0001 }, new[] { (int)device.Registers[permissions], device.Registers[permissions + 1] });
 			int channel = CDataSet.DataSet.SetpointsSet["COMMUNICATION"]["ChannelID"].Register;
 			Assert.True(flow.SaveData(channel, 1));
 			Assert.Equal(1, device.Registers[channel]);

@@ -232,5 +232,38 @@ namespace Tests
 			File.WriteAllBytes(image, bytes.Take(512).ToArray());
 			Assert.Throws<InvalidDataException>(() => CArchiveSuperFile.ReadImage(image));
 		}
+
+		[Fact]
+		public void Setpoint_RoundsNegativeValues_AndAReferencedValueOutsideItsRangeTableSetsNoRange()
+		{
+			Setpoint.CSetpoint sp = new Setpoint.CSetpoint(-1000, 1000, 100, 1) { RealValue = -1.234 };
+			Assert.Equal(-123, sp.Value32);
+
+			Setpoint.CSetpointsSet set = new Setpoint.CSetpointsSet { m_Table = new Setpoint.CSetpointsSet() };
+			set.m_Table.Add("T_RANGE", new Setpoint.CSetpoints("T_RANGE")).Add("0", new Setpoint.CSetpoint(0, 10, 1, 1));
+			Setpoint.CSetpoint refSp = new Setpoint.CSetpoint("REF") { Parent = new Setpoint.CSetpoints("G") { Parent = set }, RefSps = new Setpoint.CSetpoints() };
+			Setpoint.CSetpoint dependent = refSp.RefSps.Add("DEP", new Setpoint.CSetpoint("DEP") { Table = "T_RANGE", Max = 5 });
+			refSp.Value = 1;
+			Assert.Equal(5, dependent.Max);
+			refSp.Value = 0;
+			Assert.Equal(10, dependent.Max);
+		}
+
+		[Fact]
+		public void EditControls_MaxReadsBackAsSet_AndAnAcceptedPresetLeavesTheHostDialogOpen()
+		{
+			EdBox box = new EdBox { Scaled = 10, Max = 50 };
+			Assert.Equal(50, box.Max);
+
+			using (Form host = new Form())
+			{
+				MechCounter counter = new MechCounter();
+				host.Controls.Add(counter);
+				host.Show();
+				Button preset = (Button)Find(host, "buttonPreset");
+				Answer(() => preset.PerformClick(), "OK");
+				Assert.Equal(DialogResult.None, preset.DialogResult);
+			}
+		}
 	}
 }

@@ -142,6 +142,13 @@ namespace Tests
 			Assert.Equal(new[] { "W1" }, Texts(Node(top, "Communication")));
 			Assert.Equal(new[] { "L0", "G1" }, Texts(Node(top, "DataTypeTemplates")));
 			Assert.Equal(new[] { "made" }, Texts(Node(top, "Header")));
+
+			// An imported IED connected in three subnetworks loses all three.
+			top = Open(Mix.Replace("<SubNetwork name='W2'><ConnectedAP iedName='IED2' apName='AP1'/></SubNetwork>",
+				"<SubNetwork name='W2'><ConnectedAP iedName='IED2' apName='AP1'/></SubNetwork><SubNetwork name='W3'><ConnectedAP iedName='IED2' apName='AP2'/></SubNetwork>" +
+				"<SubNetwork name='W4'><ConnectedAP iedName='IED2' apName='AP3'/></SubNetwork>")).tree.Nodes[0];
+			Assert.Empty(Click(Node(top, "IED2"), "Delete"));
+			Assert.Equal(new[] { "W1" }, ((MIX.SCL)top.Tag).Communication.SubNetwork.Select(s => s.name));
 		}
 
 		[Fact]

@@ -35,6 +35,7 @@ namespace Tests
 			Assert.Equal("CSWI1PosOperorigin", cswi.Pos.Oper.origin.id);
 			Assert.Equal(tFCEnum.CF, cswi.Pos.ctlModel.fcEnum);
 			Assert.Equal("status_only", cswi.Pos.ctlModel.ctlModels.Value);
+			Assert.Equal(ctlModelsEnum.status_only, cswi.Pos.ctlModel.tValue);
 		}
 
 		// Every LN of both editions: ids nest (lnType + DO name, DO id + struct name), each DO's cdc is its

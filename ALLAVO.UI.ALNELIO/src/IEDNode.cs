@@ -144,22 +144,24 @@ namespace ALLAVO.UI.ALNELIO
                 while (ConAPList.Count > 0)
                 {
                     // After a removal the list is shorter; this pulls the index back onto the last
-                    // entry, e.g. with one entry left and the index at 1 it goes back to 0.
-                    if (subraiseexcindex == ConAPList.Count)
-                        subraiseexcindex--;
+                    // entry, e.g. with one entry left and the index at 1 or 2 it goes back to 0.
+                    if (subraiseexcindex >= ConAPList.Count)
+                        subraiseexcindex = ConAPList.Count - 1;
                     ALLAVOEDMIX.IEDConnectedAP cap = (ALLAVOEDMIX.IEDConnectedAP)ConAPList[subraiseexcindex];
                     EDSCL_MIX.tConnectedAP iconnectedap = this.treeViewSCL.scl.GetConnectedAP(cap.subnetwork, cap.connectedap);
                     // This is to map the communication of the connected IED and remove the IED subnetwork connection from 
                     // the treeview and scl.configuration
                     tree_iedname = this.treeViewSCL.GetSubNetworkNode(iconnectedap.iedName, iconnectedap.apName);
-                    //get the communication subnetwork index
-                    netindex = this.treeViewSCL.scl.Configuration.Communication.GetSubNetwork(tree_iedname.Text);
                     if (tree_iedname != null)
                     {
+                        //get the communication subnetwork index
+                        netindex = this.treeViewSCL.scl.Configuration.Communication.GetSubNetwork(tree_iedname.Text);
                         objectManagement.RemoveObjectOfArrayObjectOfParentObject(tree_iedname.Tag, netindex, tree_subnetwork.Tag);
                         tree_subnetwork.Nodes.Remove(tree_iedname);
                         ConAPList = this.treeViewSCL.scl.GetIEDConnectedAP(iedindex);
                     }
+                    else // no node to remove: the entry is passed over, so the loop still ends
+                        ConAPList.RemoveAt(subraiseexcindex);
                     subraiseexcindex++;
                 }
                 //checking each and every LDevice and LN0 and LN for lnode types and storing in Listofstring arry of lnodetype

@@ -89,13 +89,13 @@ internal partial class Module1
         int i = 0;
         HWND__* m_hWnd = (HWND__*)(*(int*)((nint)p + 216));
         // The item count is read again on every pass, so the loop stops at the list's live count.
-        // Every item is set to check state 0.
+        // Every item is set to check state 1.
         if (0 < SendMessageA(m_hWnd, 395u, 0u, 0))
         {
             CCheckListBox* channelList = (CCheckListBox*)((nint)p + 184);
             do
             {
-                SetCheck(channelList, i, 0);
+                SetCheck(channelList, i, 1);
                 ++i;
                 m_hWnd = (HWND__*)(*(int*)((nint)p + 216));
             }
@@ -112,8 +112,8 @@ internal partial class Module1
             CCheckListBox* channelList = (CCheckListBox*)((nint)p + 184);
             do
             {
-                // Same walk as the method above, but every item is set to check state 1.
-                SetCheck(channelList, i, 1);
+                // Same walk as the method above, but every item is set to check state 0.
+                SetCheck(channelList, i, 0);
                 ++i;
                 m_hWnd = (HWND__*)(*(int*)((nint)p + 216));
             }

@@ -449,10 +449,13 @@ namespace Main
 			    // OnMruFile.
 			    mruMenu = new RecentFilesInline(recentFilesToolStripMenuItem,recentListToolStripMenuItem, OnMruFile, @"Software\Becoware\IPSCOM_S7600\MRU", 16);
 			}
-			catch
+			catch (Exception ex)
 			{
-				// Any exception during startup closes the application without a message.
+				// Any exception during startup is shown and closes the application; the message
+				// loop has not started yet, so Application.Exit alone would not end it.
+				MessageBox.Show(ex.Message);
 				Application.Exit(); // Failed to start, force application exit
+				Environment.Exit(1);
 			}
 		}
 

@@ -130,10 +130,9 @@ namespace BasicControls
         [DefaultValue(0)]
         public int Min
         {
-            // The getters return the stored Min or Max multiplied by Scale, while the setters
-            // store the number unchanged. Example: with Scale 10, setting Max to 50 reads back as
-            // 500.
-            get { return Convert.ToInt32(m_Binding.Min * m_Binding.Scale); }
+            // Min and Max are raw values, like Value, so with Scale 10 a Max of 50 reads back as
+            // 50.
+            get { return m_Binding.Min; }
             set
             {
                 m_Binding.Min = value;
@@ -149,7 +148,7 @@ namespace BasicControls
         [DefaultValue(65535)]
         public int Max
         {
-            get { return Convert.ToInt32(m_Binding.Max * m_Binding.Scale); }
+            get { return m_Binding.Max; }
             set
             {
                 m_Binding.Max = value;

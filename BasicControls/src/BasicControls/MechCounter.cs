@@ -283,9 +283,7 @@ namespace BasicControls
                     m_value = CounterLimit;
                 else
                     m_value = presetmstter.PresetValue;
-                // From here on, clicking this button also sets the DialogResult of a parent form
-                // shown modally.
-                buttonPreset.DialogResult = DialogResult.OK;
+                presetmstter.DialogResult = DialogResult.OK;
                 this.Invalidate();
             }
         }

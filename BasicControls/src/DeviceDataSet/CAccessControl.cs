@@ -1248,7 +1248,7 @@ namespace DeviceDataSet
             bool result = false;
             for (int i = 0; i < MAX_NUMBER_OF_TRYES; i++)
             {
-                result = m_currDataFlow.Protocol.ReadBlock(CDataSet.DataSet.SetpointsSet["USER ACC PERM"]["USER ACC PERMISSION 0"].Register, permissions, 0, permissions.Length);
+                result = writePermissions(permissions);
                 if (result)
                 {
                     break;
@@ -1421,9 +1421,9 @@ namespace DeviceDataSet
             result = false;
             for (int i = 0; i < MAX_NUMBER_OF_TRYES; i++)
             {
-                result = m_currDataFlow.Protocol.ReadBlock(
+                result = m_currDataFlow.Protocol.WriteData(
                     CDataSet.DataSet.SetpointsSet["USER ACC PERM"]["USER ACC PERMISSION 0"].Register,
-                    permissions, 0, permissions.Length);
+                    iperm, iperm.Length);
                 if (result)
                 {
                     break;

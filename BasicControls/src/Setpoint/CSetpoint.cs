@@ -355,9 +355,8 @@ namespace Setpoint
             }
             set
             {
-                // Adds 0.5 and truncates. 12.345 at scale 100 gives 1235, while a negative result
-                // truncates toward zero: -1.234 gives -122.
-                Value32 = (int)(value * Scale + 0.5);
+                // Adds 0.5 and rounds down. 12.345 at scale 100 gives 1235, and -1.234 gives -123.
+                Value32 = (int)Math.Floor(value * Scale + 0.5);
             }
         }
 
@@ -411,9 +410,9 @@ namespace Setpoint
         public void setValue(CSetpoint from)
         {
             // Converts between scales with rounding. For example, 125 at scale 100 copied to scale
-            // 10 gives 12.5 + 0.5, which truncates to 13.
+            // 10 gives 12.5 + 0.5, which rounds down to 13.
             var scaleRatio = ((float)Scale / from.Scale);
-            Value32 = (int)(from.Value32 * scaleRatio + 0.5);
+            Value32 = (int)Math.Floor(from.Value32 * scaleRatio + 0.5);
         }
 
         /// <summary>
@@ -612,10 +611,10 @@ namespace Setpoint
             else
             { //by default
                 // The table named by Table is indexed by the referenced value as a position, not
-                // as a key. A value of 2 picks the third entry, and a value past the end throws
-                // ArgumentOutOfRangeException.
+                // as a key. A value of 2 picks the third entry; a value outside the table sets no range.
                 if ((refSp != null) && (refSp.Parent != null) && (refSp.Parent.Parent != null) &&
-                    (refSp.Parent.Parent.m_Table != null) && (refSp.Parent.Parent.m_Table[this.Table] != null))
+                    (refSp.Parent.Parent.m_Table != null) && (refSp.Parent.Parent.m_Table[this.Table] != null) &&
+                    refSp.Value >= 0 && refSp.Value < refSp.Parent.Parent.m_Table[this.Table].Count)
                 {
                     m_RefRange = refSp.Parent.Parent.m_Table[this.Table][refSp.Value];
                     this.CloneRange(m_RefRange);

@@ -19,10 +19,10 @@ namespace Utility
             byte[] outfile_bytes = CompressFile(infile_bytes);
             try
             {
-                // ByteArrayToFile reports a failed write only through its return value. The
-                // compressed bytes are returned even when the file was not written.
-                if (outfile_bytes != null)
-                    ByteArrayToFile(filename, outfile_bytes);
+                // ByteArrayToFile reports a failed write only through its return value; then
+                // nothing is returned.
+                if (outfile_bytes != null && !ByteArrayToFile(filename, outfile_bytes))
+                    return null;
             }
             catch
             {
@@ -39,8 +39,8 @@ namespace Utility
             try
             {
                 // Empty output is neither written nor treated as a failure.
-                if (outfile_bytes != null && outfile_bytes.Length > 0)
-                    ByteArrayToFile(filename, outfile_bytes);
+                if (outfile_bytes != null && outfile_bytes.Length > 0 && !ByteArrayToFile(filename, outfile_bytes))
+                    return null;
             }
             catch
             {
@@ -133,8 +133,8 @@ namespace Utility
                 return null;
             try
             {
-                if (outfile_bytes != null)
-                    ByteArrayToFile(filename, outfile_bytes);
+                if (outfile_bytes != null && !ByteArrayToFile(filename, outfile_bytes))
+                    return null;
             }
             catch
             {

@@ -17,11 +17,12 @@ namespace IEC61850.SCL.ED2A1
 
         #region Constructor
         /// <summary>
-        /// This is the struct form. It does not create conversionObject, so reading tValue on this
-        /// form would fail.
+        /// This is the struct form.
         /// </summary>
         public ctlModel(string iedType, string lnType, tFCEnum fCEnum)
         {
+            conversionObject = new ConversionObject();
+            Value = conversionObject.SetEnumObjectToString(ctlModelsEnum.status_only);
             name = "ctlModel";
             bTypeEnum = tBasicTypeEnum.Struct;
             fcEnum = fCEnum;
